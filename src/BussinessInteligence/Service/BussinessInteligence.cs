@@ -1,0 +1,33 @@
+using System;
+using SelroTro.UslugiZewnetrzne.BussinessInteligence.Worker;
+using SelroTro.Zwrotnica;
+
+namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
+{
+    public class BussinessInteligence : IBussinessInteligence
+    {
+        public bool DailyUpdate(DateTime currentDate)
+        {
+            var _result = false;
+            // Despite its name, this is the earliest day of the window and is passed first:
+            // currentDate minus 75 days.
+            var _endDate = currentDate.AddDays(-75);
+            // An exception stops all later exports and returns false; exports that already
+            // finished are not rolled back.
+            try
+            {
+                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.Units).ParseAndExport(_endDate, currentDate);
+                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.Invoices).ParseAndExport(_endDate, currentDate);
+                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.WZ).ParseAndExport(_endDate, currentDate);
+                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.SupervisorAssignment).ParseAndExport(_endDate, currentDate);
+                // Reached only when all four exports complete.
+                _result = true;
+            }
+            catch (Exception ex)
+            {
+                new ZWInne().ZapiszBlad("BussinessInteligence", "DailyUpdate", ex);
+            }
+            return _result;
+        }
+    }
+}

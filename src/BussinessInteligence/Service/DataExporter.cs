@@ -1,0 +1,78 @@
+using Newtonsoft.Json;
+using RestSharp;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+
+namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
+{
+    public abstract class DataExporter : IDataExporter
+    {
+        private static string Token;
+
+        protected const string AuthEndpoint = "http://203.0.113.10:81/api/User/Login";
+
+        protected abstract string ApiEndpoint { get; }
+        protected abstract string ListName { get; }
+
+        public abstract void Send(IList<object> data);
+        protected void SendToServer(IList<object> data)
+        {
+            Stopwatch stopWatch = new Stopwatch();
+            stopWatch.Start();
+            var request = new RestRequest(Method.POST);
+            GetBearerToken(request);
+            stopWatch.Restart();
+
+            request.AddParameter(new Parameter()
+            {
+                Name = "application/json",
+                Type = ParameterType.RequestBody,
+                Value = JsonConvert.SerializeObject(
+                    new Dictionary<string, object>() { { ListName, data }, { "username", "exporter" } }
+                )
+            });
+            stopWatch.Restart();
+
+            var client = new RestClient(ApiEndpoint);
+            var jsonString = client.Execute(request);
+
+            if (jsonString.StatusCode != HttpStatusCode.OK && jsonString.StatusCode != HttpStatusCode.NoContent)
+                throw new Exception(jsonString.ErrorMessage ?? "");
+        }
+
+        private void GetBearerToken(IRestRequest request)
+        {
+            Stopwatch stopWatch = new Stopwatch();
+            stopWatch.Start();
+
+            if (String.IsNullOrEmpty(Token))
+            {
+                var tokenClient = new RestClient(AuthEndpoint);
+                var tokenRequest = new RestRequest(Method.POST);
+                tokenRequest.AddJsonBody(new
+                {
+                    username = "exporter",
+                    password = "<PASSWORD>"
+                });
+                var response = tokenClient.Execute<TokenResult>(tokenRequest);
+                if (response.StatusCode != HttpStatusCode.OK)
+                {
+                    throw new Exception(response.ErrorMessage);
+                }
+                else
+                {
+                    Token = response.Data.Token;
+                }
+            }
+
+            request.AddParameter("Authorization", "Bearer " + Token, ParameterType.HttpHeader);
+        }
+
+        internal struct TokenResult
+        {
+            public string Token { get; set; }
+        }
+    }
+}

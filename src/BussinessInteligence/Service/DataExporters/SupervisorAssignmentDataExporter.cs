@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service.DataExporters
+{
+    class SupervisorAssignmentDataExporter : DataExporter
+    {
+        protected override string ApiEndpoint => "http://203.0.113.10:83/api/Write/InsertSupervisorAssignments";
+        protected override string ListName => "SupervisorAssignments";
+
+        public override void Send(IList<object> data)
+        {
+            for (int i = 0; i < data.Count; i += 1000)
+            {
+                SendToServer(data.Skip(i).Take(1000).ToList());
+            }
+        }
+    }
+}

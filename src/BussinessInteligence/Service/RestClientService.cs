@@ -1,0 +1,75 @@
+using Newtonsoft.Json;
+using RestSharp;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+
+namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
+{
+    class TokenResult
+    {
+        public string token { get; set; }
+    }
+    public class RestClientService
+    {
+        private static string Token;
+        const string UnitsEndpoint = "http://203.0.113.10:83/api/Write/InsertUnits";
+        const string AuthEndpoint = "http://203.0.113.10:81/api/user/ValidateToken";
+
+        private void GetBearerToken(IRestRequest request)
+        {
+            if (String.IsNullOrEmpty(Token))
+            {
+                var tokenClient = new RestClient(AuthEndpoint);
+                var tokenRequest = new RestRequest(Method.POST);
+                tokenRequest.AddJsonBody(new
+                {
+                    username = "tester",
+                    password = "<PASSWORD>"
+                });
+                var response = tokenClient.Execute<TokenResult>(tokenRequest);
+                if (response.StatusCode != HttpStatusCode.OK)
+                {
+                    throw new Exception(response.ErrorMessage);
+                }
+                else
+                {
+                    Token = response.Data.token;
+                }
+            }
+            
+            request.AddParameter("Authorization", "Bearer " + Token, ParameterType.HttpHeader);
+        }
+
+        public void Execute(IList<object> package)
+        {
+            try
+            {
+                Stopwatch stopWatch = new Stopwatch();
+                stopWatch.Start();
+                var request = new RestRequest(Method.POST);
+                GetBearerToken(request);
+
+                request.AddParameter(new Parameter()
+                {
+                    Name = "application/json",
+                    Type = ParameterType.RequestBody,
+                    Value = JsonConvert.SerializeObject(
+                        new Dictionary<string, object>() { { "units", package }, { "username", "tester" } }
+                    )
+                });
+
+                var client = new RestClient(UnitsEndpoint);
+                var jsonString = client.Execute(request);
+                stopWatch.Stop();
+
+                if (jsonString.StatusCode != HttpStatusCode.OK && jsonString.StatusCode != HttpStatusCode.NoContent)
+                    throw new Exception(jsonString.ErrorMessage ?? "");
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Threading;
+using SelroTro.UslugiZewnetrzne.DokumentySvc;
+using System.ServiceModel;
+using SelroTro.Ogolne.ModeloweKlasy;
+
+namespace SelroTro.UslugiZewnetrzne
+{
+  public class CLAktualizacjaCennikOferta
+  {
+    public int AktualizujCennikPaczki(string ws1, string ws2, string motonet, string fiks, string[] cennikOferta, bool czyCennik, int poczKoniec, string naglowek, out int ileWierszyDodano)
+    {
+      SelroTro.UslugiZewnetrzne.WSMCOnlineCennikRef.WSMCOlineCennik wsCennikOferta = new WSMCOnlineCennikRef.WSMCOlineCennik();
+      wsCennikOferta.Timeout = 1800000;
+      try
+      {
+        wsCennikOferta.Url = ws1 + @"WSMCOnlineCennik.asmx";
+        return (wsCennikOferta.AktualizujCennikPaczkiNowa(motonet, fiks, cennikOferta, czyCennik, poczKoniec, naglowek, out ileWierszyDodano));
+      }
+      catch (Exception)
+      {
+        try
+        {
+          wsCennikOferta.Url = ws2 + @"WSMCOnlineCennik.asmx";
+          return (wsCennikOferta.AktualizujCennikPaczkiNowa(motonet, fiks, cennikOferta, czyCennik, poczKoniec, naglowek, out ileWierszyDodano));
+        }
+        catch (Exception)
+        {
+          throw new Exception("Nie można się połączyć z WS dostawcy");
+        }
+      }
+    }
+
+    public int OdczytajLogwaluta(string ws1, string ws2, string motonet, string fiks, bool czyCennik, out int nrWaluty)
+    {
+      SelroTro.UslugiZewnetrzne.WSMCOnlineCennikRef.WSMCOlineCennik wsCennikOferta = new WSMCOnlineCennikRef.WSMCOlineCennik();
+      try
+      {
+        wsCennikOferta.Url = ws1 + @"WSMCOnlineCennik.asmx";
+        return (wsCennikOferta.OdczytajLogwaluta(motonet, fiks, czyCennik, out nrWaluty));
+      }
+      catch (Exception)
+      {
+        try
+        {
+          wsCennikOferta.Url = ws2 + @"WSMCOnlineCennik.asmx";
+          return (wsCennikOferta.OdczytajLogwaluta(motonet, fiks, czyCennik, out nrWaluty));
+        }
+        catch (Exception)
+        {
+          throw new Exception("Nie można się połączyć z WS dostawcy");
+        }
+      }
+    }
+
+    public void ZapiszLog(string ws1,string ws2, string motonet, string fiks, bool czyCennik)
+    {
+      SelroTro.UslugiZewnetrzne.WSMCOnlineCennikRef.WSMCOlineCennik wsCennikOferta = new WSMCOnlineCennikRef.WSMCOlineCennik();
+      try
+      {
+        wsCennikOferta.Url = ws1 + @"WSMCOnlineCennik.asmx";
+        wsCennikOferta.ZapiszLog(motonet, fiks, czyCennik);
+      }
+      catch (Exception)
+      {
+        try
+        {
+          wsCennikOferta.Url = ws2 + @"WSMCOnlineCennik.asmx";
+          wsCennikOferta.ZapiszLog(motonet, fiks, czyCennik);
+        }
+        catch (Exception)
+        {
+          throw new Exception("Nie można się połączyć z WS dostawcy");
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace SelroTro.UslugiZewnetrzne
+{
+  public class CLKontrahentWMP
+  {
+    public int KontrId;
+    public string TowarMp;
+    public bool MagazynDodatkowy;
+  }
+}

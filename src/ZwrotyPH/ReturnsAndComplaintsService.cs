@@ -1,0 +1,24 @@
+using SelroTro.UslugiZewnetrzne.ZwrotyPH.Models;
+using System.Data.SqlClient;
+using AutoMapper;
+using SelroTro.MotoDB.Models;
+using Ogolne;
+using Newtonsoft.Json;
+using MotoDB;
+using Microsoft.SqlServer.Server;
+using Dapper;
+
+namespace SelroTro.UslugiZewnetrzne.ZwrotyPH
+{
+    public class ReturnsAndComplaintsService : IReturnsAndComplaintsService
+    {
+        /// <summary>
+        /// Always returns null, never an array, so callers must handle null.
+        /// </summary>
+        public FakturaZbiorczaSelroTroResponse[] PobierzFKZ()
+        {
+            return null;
+        }
+    }
+
+}
