@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using SelroTro.UslugiZewnetrzne.DokumentySvc;
 using System.ServiceModel;
-using SelroTro.Ogolne.ModeloweKlasy;
 
 namespace SelroTro.UslugiZewnetrzne
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using SelroTro.UslugiZewnetrzne.DokumentySvc;
 using System.ServiceModel;
-using SelroTro.Ogolne.ModeloweKlasy;
 using SelroTro.Zwrotnica;
 using SelroTro.Ogolne;
 using System.Diagnostics;

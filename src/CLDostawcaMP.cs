@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using SelroTro.UslugiZewnetrzne.WSMotoKlientRef;
-using SelroTro.Ogolne.ModeloweKlasy;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Net;

@@ -1,4 +1,3 @@
-using Ogolne;
 
 namespace SelroTro.UslugiZewnetrzne
 {

@@ -1,10 +1,7 @@
 using SelroTro.UslugiZewnetrzne.ZwrotyPH.Models;
 using System.Data.SqlClient;
 using AutoMapper;
-using SelroTro.MotoDB.Models;
-using Ogolne;
 using Newtonsoft.Json;
-using MotoDB;
 using Microsoft.SqlServer.Server;
 using Dapper;
 

@@ -1,5 +1,4 @@
 using System;
-using SelroTro.UslugiZewnetrzne.BussinessInteligence.Worker;
 using SelroTro.Zwrotnica;
 
 namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service

@@ -25,7 +25,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
             GetBearerToken(request);
             stopWatch.Restart();
 
-            request.AddParameter(new Parameter()
+            request.AddParameter(new Parameter("application/json", null, ParameterType.RequestBody)
             {
                 Name = "application/json",
                 Type = ParameterType.RequestBody,

@@ -51,7 +51,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
                 var request = new RestRequest(Method.POST);
                 GetBearerToken(request);
 
-                request.AddParameter(new Parameter()
+                request.AddParameter(new Parameter("application/json", null, ParameterType.RequestBody)
                 {
                     Name = "application/json",
                     Type = ParameterType.RequestBody,

@@ -13,7 +13,7 @@ namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Profiles
 				.ForMember(m => m.DocumentNumber, opt => opt.MapFrom(exp => exp.DocumentNumber))
 				.ForMember(m => m.UserId, opt => opt.Ignore())
 				.ForMember(m => m.NewDocNumber, opt => opt.Ignore())
-				.ForMember(m => m.ItemsToSaves, opt => opt.ResolveUsing(src => src.Prefix.Select(option => option).FirstOrDefault()));
+				.ForMember(m => m.ItemsToSaves, opt => opt.MapFrom(src => src.Prefix.Select(option => option).FirstOrDefault()));
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using SelroTro.MotoDB.InboundManagement.Models;
 using SelroTro.UslugiZewnetrzne.InboundWebApi.Models;
-using SelroTro.UslugiZewnetrzne.InboundWebApi.Services.Models;
 
 namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Services.Contracts
 {

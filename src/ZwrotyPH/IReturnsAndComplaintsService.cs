@@ -1,0 +1,9 @@
+using SelroTro.UslugiZewnetrzne.ZwrotyPH.Models;
+
+namespace SelroTro.UslugiZewnetrzne.ZwrotyPH
+{
+    public interface IReturnsAndComplaintsService
+    {
+        FakturaZbiorczaSelroTroResponse[] PobierzFKZ();
+    }
+}
