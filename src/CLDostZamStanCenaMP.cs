@@ -307,11 +307,10 @@ namespace SelroTro.UslugiZewnetrzne
                 {
                     return stanCenaZam;
                 }
-                // Autoryzacja is set to false here but parsing continues, so the refusal line is
-                // also parsed as an item and probably throws.
                 if (odp[0].IndexOf("autoryzacji") != -1)
                 {
                     stanCenaZam.Autoryzacja = false;
+                    return stanCenaZam;
                 }
 
                 if (odp[0].IndexOf('|') != -1) //pierwszym znakiem nie powinno być liczba lista blokad musi mieć jeden z tych znaków ZDO
@@ -364,6 +363,7 @@ namespace SelroTro.UslugiZewnetrzne
                 if (odp[0].IndexOf("autoryzacji") != -1)
                 {
                     stanCenaZam.Autoryzacja = false;
+                    return stanCenaZam;
                 }
 
                 if (odp[0].IndexOf('|') != -1) //pierwszym znakiem nie powinno być liczba lista blokad musi mieć jeden z tych znaków ZDO

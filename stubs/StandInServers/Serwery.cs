@@ -1,0 +1,42 @@
+// The stand-in servers' addresses (loopback only, ports set here alone) and their start and stop.
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+
+namespace StandInServers
+{
+    public static class Serwery
+    {
+        public const string Host = "127.0.0.1";
+        /// <summary>The supplier's web services (WSMotoKlient.asmx, WSMCOnlineCennik.asmx).</summary>
+        public const int PortWS = 18081;
+        /// <summary>A port where nothing listens, for the failover to the second address.</summary>
+        public const int PortWSZapasowy = 18089;
+
+        public static string AdresWS => $"http://{Host}:{PortWS}/";
+        public static string AdresNieczynny => $"http://{Host}:{PortWSZapasowy}/";
+
+        private static readonly List<ServiceHost> _hosty = new List<ServiceHost>();
+
+        public static void Uruchom()
+        {
+            Dane.Wczytaj();
+            Dodaj(typeof(WSMotoKlientSerwis), typeof(IWSMotoKlient), AdresWS, "WSMotoKlient.asmx", new BasicHttpBinding { MaxReceivedMessageSize = 64000000 });
+            Dodaj(typeof(WSMCOnlineCennikSerwis), typeof(IWSMCOnlineCennik), AdresWS, "WSMCOnlineCennik.asmx", new BasicHttpBinding { MaxReceivedMessageSize = 64000000 });
+        }
+
+        private static void Dodaj(Type serwis, Type kontrakt, string adres, string sciezka, System.ServiceModel.Channels.Binding wiazanie)
+        {
+            var host = new ServiceHost(serwis, new Uri(adres + sciezka));
+            host.AddServiceEndpoint(kontrakt, wiazanie, "");
+            host.Open();
+            _hosty.Add(host);
+        }
+
+        public static void Zatrzymaj()
+        {
+            _hosty.ForEach(h => h.Close());
+            _hosty.Clear();
+        }
+    }
+}
