@@ -4,12 +4,14 @@ using Xunit;
 
 namespace SelroTro.UslugiZewnetrzne.Tests
 {
-    /// <summary>Starts the stand-in servers once for the tests that talk to them.</summary>
+    /// <summary>Starts the stand-in servers and AutoMapper once for the tests that talk to them.</summary>
     public class SerweryFixture : IDisposable
     {
         public SerweryFixture()
         {
             Serwery.Uruchom();
+            // As the host does: AutoMapper with the library's profiles.
+            AutoMapper.Mapper.Initialize(cfg => cfg.AddProfiles(typeof(CLDostawcaPB).Assembly));
         }
 
         public void Dispose()

@@ -43,6 +43,13 @@ namespace StandInServers
         public List<Pozycja> Pozycje = new List<Pozycja>();
     }
 
+    /// <summary>A stored document image or invoice PDF: found by number, or by document id and kind.</summary>
+    public class Obraz
+    {
+        public string Numer, Rodzaj, NazwaPliku, Tresc;
+        public int DokId;
+    }
+
     public class Zamowienie
     {
         public string Guid;
@@ -56,6 +63,9 @@ namespace StandInServers
         public static List<Kontrahent> Kontrahenci;
         public static List<Artykul> Artykuly;
         public static List<Dokument> Faktury, WzKomis, FakturyKomis;
+        public static List<Obraz> Obrazy;
+        /// <summary>Logins of the document-image service and their passwords.</summary>
+        public static Dictionary<string, string> Uzytkownicy;
         public static List<Zamowienie> Zamowienia;
         /// <summary>Consignment sales reported for invoicing: contractor, article line, quantity.</summary>
         public static List<(int KontrId, string NrMotonet, decimal Ilosc)> SprzedazKomis;
@@ -80,6 +90,8 @@ namespace StandInServers
             public List<Dokument> faktury { set => Faktury = value; }
             public List<Dokument> wz_komis { set => WzKomis = value; }
             public List<Dokument> faktury_komis { set => FakturyKomis = value; }
+            public List<Obraz> obrazy { set => Obrazy = value; }
+            public Dictionary<string, string> uzytkownicy { set => Uzytkownicy = value; }
         }
 
         /// <summary>The contractor with these codes, or null; a pin is checked only where one is given.</summary>

@@ -2,6 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
+using SelroTro.UslugiZewnetrzne.DokumentySvc;
+using SelroTro.UslugiZewnetrzne.PobierzFakture;
+using SelroTro.UslugiZewnetrzne.WCFProfiKlient;
 
 namespace StandInServers
 {
@@ -15,6 +18,8 @@ namespace StandInServers
 
         public static string AdresWS => $"http://{Host}:{PortWS}/";
         public static string AdresNieczynny => $"http://{Host}:{PortWSZapasowy}/";
+        public static string AdresDokumentySvc => AdresWS + "DokumentySvc.svc";
+        public static string AdresPobierzPdf => AdresWS + "PobierzPdf.svc";
 
         private static readonly List<ServiceHost> _hosty = new List<ServiceHost>();
 
@@ -23,6 +28,9 @@ namespace StandInServers
             Dane.Wczytaj();
             Dodaj(typeof(WSMotoKlientSerwis), typeof(IWSMotoKlient), AdresWS, "WSMotoKlient.asmx", new BasicHttpBinding { MaxReceivedMessageSize = 64000000 });
             Dodaj(typeof(WSMCOnlineCennikSerwis), typeof(IWSMCOnlineCennik), AdresWS, "WSMCOnlineCennik.asmx", new BasicHttpBinding { MaxReceivedMessageSize = 64000000 });
+            Dodaj(typeof(ProfiKlientSerwis), typeof(IProfiKlient), AdresWS, "ProfiKlient.svc", new BasicHttpBinding());
+            Dodaj(typeof(DokumentySerwis), typeof(IObrazyDokumentow), AdresWS, "DokumentySvc.svc", new WSHttpBinding(SecurityMode.None));
+            Dodaj(typeof(DokumentySerwis), typeof(IPobierzPdf), AdresWS, "PobierzPdf.svc", new BasicHttpBinding());
         }
 
         private static void Dodaj(Type serwis, Type kontrakt, string adres, string sciezka, System.ServiceModel.Channels.Binding wiazanie)
