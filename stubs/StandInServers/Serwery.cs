@@ -15,6 +15,8 @@ namespace StandInServers
         public const int PortWS = 18081;
         /// <summary>A port where nothing listens, for the failover to the second address.</summary>
         public const int PortWSZapasowy = 18089;
+        /// <summary>The SMTP sink.</summary>
+        public const int PortSmtp = 18025;
 
         public static string AdresWS => $"http://{Host}:{PortWS}/";
         public static string AdresNieczynny => $"http://{Host}:{PortWSZapasowy}/";
@@ -22,10 +24,15 @@ namespace StandInServers
         public static string AdresPobierzPdf => AdresWS + "PobierzPdf.svc";
 
         private static readonly List<ServiceHost> _hosty = new List<ServiceHost>();
+        public static SerwerSmtp Smtp { get; private set; }
+        public static SerwerKatalogu Katalog { get; private set; }
 
         public static void Uruchom()
         {
             Dane.Wczytaj();
+            Smtp = new SerwerSmtp(PortSmtp);
+            Katalog = new SerwerKatalogu();
+            Katalog.Register();
             Dodaj(typeof(WSMotoKlientSerwis), typeof(IWSMotoKlient), AdresWS, "WSMotoKlient.asmx", new BasicHttpBinding { MaxReceivedMessageSize = 64000000 });
             Dodaj(typeof(WSMCOnlineCennikSerwis), typeof(IWSMCOnlineCennik), AdresWS, "WSMCOnlineCennik.asmx", new BasicHttpBinding { MaxReceivedMessageSize = 64000000 });
             Dodaj(typeof(ProfiKlientSerwis), typeof(IProfiKlient), AdresWS, "ProfiKlient.svc", new BasicHttpBinding());
@@ -45,6 +52,8 @@ namespace StandInServers
         {
             _hosty.ForEach(h => h.Close());
             _hosty.Clear();
+            Smtp.Zatrzymaj();
+            Katalog.Unregister();
         }
     }
 }
