@@ -50,6 +50,12 @@ namespace StandInServers
         public int DokId;
     }
 
+    public class PozycjaDostawy
+    {
+        public string Prefiks, Indeks;
+        public decimal Ilosc;
+    }
+
     public class Zamowienie
     {
         public string Guid;
@@ -66,6 +72,10 @@ namespace StandInServers
         public static List<Obraz> Obrazy;
         /// <summary>Logins of the document-image service and their passwords.</summary>
         public static Dictionary<string, string> Uzytkownicy;
+        /// <summary>Users of the identity endpoint and the BI login, and their passwords.</summary>
+        public static Dictionary<string, string> UzytkownicyApi;
+        /// <summary>Inbound deliveries by document number, with the quantities to confirm.</summary>
+        public static Dictionary<string, List<PozycjaDostawy>> Dostawy;
         public static List<Zamowienie> Zamowienia;
         /// <summary>Consignment sales reported for invoicing: contractor, article line, quantity.</summary>
         public static List<(int KontrId, string NrMotonet, decimal Ilosc)> SprzedazKomis;
@@ -92,6 +102,8 @@ namespace StandInServers
             public List<Dokument> faktury_komis { set => FakturyKomis = value; }
             public List<Obraz> obrazy { set => Obrazy = value; }
             public Dictionary<string, string> uzytkownicy { set => Uzytkownicy = value; }
+            public Dictionary<string, string> uzytkownicy_api { set => UzytkownicyApi = value; }
+            public Dictionary<string, List<PozycjaDostawy>> dostawy { set => Dostawy = value; }
         }
 
         /// <summary>The contractor with these codes, or null; a pin is checked only where one is given.</summary>

@@ -15,6 +15,8 @@ namespace StandInServers
         public const int PortWS = 18081;
         /// <summary>A port where nothing listens, for the failover to the second address.</summary>
         public const int PortWSZapasowy = 18089;
+        /// <summary>The REST stand-ins (identity, MCO, delivery routes, inbound and returns, BI).</summary>
+        public const int PortRest = 18080;
         /// <summary>The SMTP sink.</summary>
         public const int PortSmtp = 18025;
 
@@ -24,13 +26,16 @@ namespace StandInServers
         public static string AdresPobierzPdf => AdresWS + "PobierzPdf.svc";
 
         private static readonly List<ServiceHost> _hosty = new List<ServiceHost>();
+        public static string AdresRest => $"http://{Host}:{PortRest}/";
         public static SerwerSmtp Smtp { get; private set; }
+        public static SerwerRest Rest { get; private set; }
         public static SerwerKatalogu Katalog { get; private set; }
 
         public static void Uruchom()
         {
             Dane.Wczytaj();
             Smtp = new SerwerSmtp(PortSmtp);
+            Rest = new SerwerRest(AdresRest);
             Katalog = new SerwerKatalogu();
             Katalog.Register();
             Dodaj(typeof(WSMotoKlientSerwis), typeof(IWSMotoKlient), AdresWS, "WSMotoKlient.asmx", new BasicHttpBinding { MaxReceivedMessageSize = 64000000 });
@@ -53,6 +58,7 @@ namespace StandInServers
             _hosty.ForEach(h => h.Close());
             _hosty.Clear();
             Smtp.Zatrzymaj();
+            Rest.Zatrzymaj();
             Katalog.Unregister();
         }
     }
