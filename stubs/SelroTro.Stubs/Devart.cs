@@ -15,11 +15,15 @@ namespace Devart.Data.PostgreSql
             _polaczenie = new NpgsqlConnection(Przetlumacz(connectionString));
         }
 
-        /// <summary>UID becomes the user, Initial schema the search path; Unicode has no Npgsql key.</summary>
+        /// <summary>
+        /// UID becomes the user, Initial schema the search path; Unicode has no Npgsql key. The
+        /// library runs no ambient transactions, so none is joined (under Mono one can be left on
+        /// a thread, and reads would stay in it).
+        /// </summary>
         private static string Przetlumacz(string devart)
         {
             var wejscie = new DbConnectionStringBuilder { ConnectionString = devart };
-            var wyjscie = new NpgsqlConnectionStringBuilder();
+            var wyjscie = new NpgsqlConnectionStringBuilder { Enlist = false };
             foreach (string klucz in wejscie.Keys)
             {
                 var wartosc = wejscie[klucz];

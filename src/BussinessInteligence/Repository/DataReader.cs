@@ -23,7 +23,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Repository
             {
                IList<object> raw = null;
 
-                 using(PgSqlConnection cnn =  new PgSqlConnection(@"Host=192.168.0.101;Port=5432;Database=pgpb;Unicode=true;UID=pgmbiz;Password=<PASSWORD>;Initial schema=mbiz;ApplicationName=ProfiBiznes;"))
+                 using(PgSqlConnection cnn =  new PgSqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["BI"].ConnectionString))
                  {
                     cnn.Open();
 

@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using RestSharp;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Net;
 
@@ -11,7 +12,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
     {
         private static string Token;
 
-        protected const string AuthEndpoint = "http://203.0.113.10:81/api/User/Login";
+        protected static string AuthEndpoint => ConfigurationManager.AppSettings["AdresBIAutoryzacja"] + "/api/User/Login";
 
         protected abstract string ApiEndpoint { get; }
         protected abstract string ListName { get; }

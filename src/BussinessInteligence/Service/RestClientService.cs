@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using RestSharp;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Net;
 
@@ -14,8 +15,8 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
     public class RestClientService
     {
         private static string Token;
-        const string UnitsEndpoint = "http://203.0.113.10:83/api/Write/InsertUnits";
-        const string AuthEndpoint = "http://203.0.113.10:81/api/user/ValidateToken";
+        static string UnitsEndpoint => ConfigurationManager.AppSettings["AdresBIZapis"] + "/api/Write/InsertUnits";
+        static string AuthEndpoint => ConfigurationManager.AppSettings["AdresBIAutoryzacja"] + "/api/user/ValidateToken";
 
         private void GetBearerToken(IRestRequest request)
         {

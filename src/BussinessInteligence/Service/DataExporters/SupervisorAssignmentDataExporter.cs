@@ -5,7 +5,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service.DataExporters
 {
     class SupervisorAssignmentDataExporter : DataExporter
     {
-        protected override string ApiEndpoint => "http://203.0.113.10:83/api/Write/InsertSupervisorAssignments";
+        protected override string ApiEndpoint => System.Configuration.ConfigurationManager.AppSettings["AdresBIZapis"] + "/api/Write/InsertSupervisorAssignments";
         protected override string ListName => "SupervisorAssignments";
 
         public override void Send(IList<object> data)

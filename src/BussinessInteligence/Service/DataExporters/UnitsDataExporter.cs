@@ -8,7 +8,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service.DataExporters
     public class UnitsDataExporter : DataExporter
     {
 
-        protected override string ApiEndpoint => "http://203.0.113.10:83/api/Write/InsertUnits";
+        protected override string ApiEndpoint => System.Configuration.ConfigurationManager.AppSettings["AdresBIZapis"] + "/api/Write/InsertUnits";
         protected override string ListName => "Units";
 
         public override void Send(IList<object> data)

@@ -5,7 +5,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service.DataExporters
 {
     public class WZDataExporter : DataExporter
     {
-        protected override string ApiEndpoint => "http://203.0.113.10:83/api/Write/InsertWZ";
+        protected override string ApiEndpoint => System.Configuration.ConfigurationManager.AppSettings["AdresBIZapis"] + "/api/Write/InsertWZ";
         protected override string ListName => "WZs";
 
         public override void Send(IList<object> data)
