@@ -2,6 +2,8 @@
 // online suppliers in priority order. Only the members this library calls.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using SelroTro.MotoDB;
 using SelroTro.MotoDB.Online;
 using OnlineSuppliers.Dto;
 using OnlineSuppliers.Structures.Dto;
@@ -22,7 +24,39 @@ namespace OnlineSuppliers
             _logger = logger;
         }
 
-        public OnlineOrder Order(OrderItemRequest[] items) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Buys each item from the suppliers in the order given, each up to its stock in
+        /// stan_dostawcy_online, until the quantity is bought or the suppliers run out.
+        /// </summary>
+        public OnlineOrder Order(OrderItemRequest[] items)
+        {
+            var zamowienie = new OnlineOrder { MPOrderGuid = Guid.NewGuid(), MPErrorBlocked = "" };
+            foreach (var item in items)
+            {
+                var artykul = Baza.Artykul(item.MotonetNumber);
+                if (artykul == null)
+                    continue;
+                int artId = (int)artykul["art_id"];
+                zamowienie.OrderItems.Add(new OrderItem { ProductId = artId, QuantityOrdered = item.Quantity });
+                var reszta = item.Quantity;
+                foreach (var dostawca in _suppliers)
+                {
+                    var stan = Baza.Wiersz("stan_dostawcy_online", s => (int)s["kontr_id"] == dostawca.ContractorId && (int)s["art_id"] == artId);
+                    var kupiono = Math.Min(reszta, stan == null ? 0 : Convert.ToDecimal(stan["ilosc"]));
+                    if (kupiono <= 0)
+                        continue;
+                    stan["ilosc"] = Convert.ToDecimal(stan["ilosc"]) - kupiono;
+                    reszta -= kupiono;
+                    zamowienie.OrderItemsResult.Add(new OrderItemResult
+                    {
+                        ContractorId = dostawca.ContractorId, ProductId = artId, MotonetNumber = item.MotonetNumber,
+                        QuantityBuyed = kupiono, PriceExclTax = Convert.ToDecimal(stan["cena"])
+                    });
+                    _logger.Zapisz(dostawca.ContractorId, $"Filia {_branchId}: kupiono {kupiono} x {item.MotonetNumber}");
+                }
+            }
+            return zamowienie;
+        }
     }
 }
 

@@ -41,17 +41,14 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services
             // external - anothere branch, or store
             if (OutsideTimeSlot.Any())
             {
-                // The quantities of the opposite slot are passed, and it is empty here, so
-                // AdjustArticleListBasedOnQty drops every line; the same holds for the in-slot
-                // branch below.
-                var tmp_PPO = CollectionModification.AdjustArticleListBasedOnQty(boDto.PPO, InTimeSlot);
+                var tmp_PPO = CollectionModification.AdjustArticleListBasedOnQty(boDto.PPO, OutsideTimeSlot);
                 returnResult.AddRange(boDto.PP.HandleSpecialBranchToMP(tmp_PPO, ood, login_id));
             }
 
             // internal - selrotro or store with timeslot
             if (InTimeSlot.Any())
             {
-                var tmp_PPO = CollectionModification.AdjustArticleListBasedOnQty(boDto.PPO, OutsideTimeSlot);
+                var tmp_PPO = CollectionModification.AdjustArticleListBasedOnQty(boDto.PPO, InTimeSlot);
                 returnResult.AddRange(boDto.PP.Handle(tmp_PPO, ood, login_id));
             }
 
