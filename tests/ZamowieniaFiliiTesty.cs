@@ -172,11 +172,16 @@ namespace SelroTro.UslugiZewnetrzne.Tests
         }
 
         [Fact]
-        public void ZamowienieZeStanu_GodzinyWeekendoweIBaseLinkerWFiliiNadrzednej()
+        public void GodzinyWeekendoweObuZamowienIBaseLinkerWFiliiNadrzednej()
         {
             Godziny(2, new[] { "StartWeek", "EndWeek", "StartWeekEnd", "EndWeekEnd" }, -60, 60, 60, 120);
             Zamow("F701", null, "FO100200|3|T");
             Assert.Equal(!Weekend, Wiersze("rezerwacja", "kontr_id").Contains("900"));
+
+            Godziny(1, new[] { "Start", "Stop", "Saturday", "SaturdayEnd" }, -60, 60, 60, 120);
+            var bezStanu = new BranchOrderNoStock(new SortedDictionary<string, decimal> { ["FO100200|2|T"] = 2 }, 1);
+            bezStanu.CheckTime(new SVInne().GetSelectedTimes(1), 1);
+            Assert.Equal(!Weekend, bezStanu.InTimeSlot.Any());
 
             Godziny(1, new[] { "StartWeek", "EndWeek", "StartWeekEnd", "EndWeekEnd" }, -60, 60, -60, 60);
             var baseLinker = Zamow("F700", new OutsideOrderData { CzyBaselinker = true, CzyFiliaJestNadrzedna = true, FiliaId = 1, KontrId = 700 }, "FO100200|1|T");
