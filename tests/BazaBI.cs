@@ -28,7 +28,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             foreach (var polecenie in new[] { "DROP DATABASE IF EXISTS pgpb", "DROP ROLE IF EXISTS pgmbiz", "CREATE ROLE pgmbiz LOGIN", "CREATE DATABASE pgpb OWNER pgmbiz" })
                 Uruchom("runuser", $"-u postgres -- {_bin}psql -h 127.0.0.1 -p 5432 -U postgres -v ON_ERROR_STOP=1 -c \"{polecenie}\"");
             var schemat = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BussinessInteligence", "Resources", "schema.sql");
-            Uruchom("runuser", $"-u postgres -- {_bin}psql -h 127.0.0.1 -p 5432 -U pgmbiz -d pgpb -v ON_ERROR_STOP=1 -f {schemat}");
+            Uruchom("runuser", $"-u postgres -- {_bin}psql -h 127.0.0.1 -p 5432 -U pgmbiz -d pgpb -v ON_ERROR_STOP=1", wejscie: File.ReadAllText(schemat));
         }
 
         public void Dispose()
@@ -37,10 +37,12 @@ namespace SelroTro.UslugiZewnetrzne.Tests
                 Uruchom("runuser", $"-u postgres -- {_bin}pg_ctl -D {Katalog} -w stop");
         }
 
-        private static bool Uruchom(string program, string argumenty, bool wymagany = true)
+        private static bool Uruchom(string program, string argumenty, bool wymagany = true, string wejscie = "")
         {
-            using (var proces = Process.Start(new ProcessStartInfo(program, argumenty) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = "/tmp" }))
+            using (var proces = Process.Start(new ProcessStartInfo(program, argumenty) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = "/tmp" }))
             {
+                proces.StandardInput.Write(wejscie);
+                proces.StandardInput.Close();
                 var bledy = proces.StandardError.ReadToEndAsync();
                 proces.StandardOutput.ReadToEnd();
                 proces.WaitForExit();
