@@ -2,7 +2,6 @@
 // online suppliers in priority order. Only the members this library calls.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using SelroTro.MotoDB;
 using SelroTro.MotoDB.Online;
 using OnlineSuppliers.Dto;
