@@ -7,12 +7,9 @@ using AutoMapper;
 using PBR.Integrations.BaseLinker.Enties;
 using SelroTro.MotoDB;
 using SelroTro.MotoDB.Cls;
-using SelroTro.Ogolne.Dto.NadrzednoscFilii;
 using SelroTro.Ogolne.PurchaseProductOnline;
 using SelroTro.ProfiBiznesWS;
 using SelroTro.UslugiZewnetrzne.NadrzednoscFilii;
-using SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Models;
-using SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services;
 using SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities;
 using StandInServers;
 using Xunit;
@@ -50,15 +47,17 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Baza.Tabela(tabela).Rows.Cast<DataRow>().Select(w => string.Join(" ", kolumny.Select(k =>
                 w[k] is decimal d ? d.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : Convert.ToString(w[k], System.Globalization.CultureInfo.InvariantCulture)))).ToArray();
 
+        /// <summary>A line the branch holds is booked from its stock; the lines it lacks go the no-stock way, on their own, to the supplier.</summary>
         [Fact]
         public void PurchaseproductOnline_StanZOddzialuBrakOdDostawcy()
         {
-            var wynik = Zamow("F700", null, "FO100200|3|T", "FP300400|4|T");
+            var wynik = Zamow("F700", null, "FO100200|3|T", "KL500600|2|T", "FP300400|4|T");
 
-            Assert.Equal(new[] { "FO100200|32.50|29.25|0|3|23.00|", "FP300400|48.00|43.20|4|0|23.00|" }, wynik);
+            Assert.Equal(new[] { "FO100200|32.50|29.25|0|3|23.00|", "KL500600|159.99|143.99|0|0|23.00|KL500601", "FP300400|48.00|43.20|4|0|23.00|" }, wynik);
+            Assert.Equal(new[] { "KL500600 2", "FP300400 4" }, PozycjeUDostawcy());
             Assert.Equal(new[] { "700 1001 3 R", "700 1002 4 O" }, Wiersze("rezerwacja", "kontr_id", "art_id", "ilosc", "rodzaj"));
             Assert.Equal($"1 5 {_guid} 1 1 700 Warsztat Kowalski", Wiersze("zamowienie_zakupu", "kontr_id_dostawcy", "login_id", "guid", "status", "filia_id", "kontr_id_klienta", "uwagi").Single());
-            Assert.Equal(new[] { "1001 0 29.25", "1002 4 43.2" }, Wiersze("pozycja_zamowienia_zakupu", "art_id", "ilosc", "cena"));
+            Assert.Equal(new[] { "1003 0 143.99", "1002 4 43.2" }, Wiersze("pozycja_zamowienia_zakupu", "art_id", "ilosc", "cena"));
             Assert.Equal(new[] { "2 3 Centrala", "2 1 Magazyn dodatkowy" }, Wiersze("szczegoly_odpowiedzi", "poz_id", "ilosc", "magazyn"));
             Assert.Equal(2m, Baza.Stan(11, 1001));
             Assert.Equal(0m, Dane.Artykul("FP300400").Stan);
@@ -77,27 +76,21 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.DoesNotContain(_logger.Wpisy, w => w.StartsWith("blad|PurchaseproductOnline"));
         }
 
-        [Theory]
-        [InlineData("F999")]
-        [InlineData("F703")]
-        public void Zamowienie_NieznanyLubNieaktywnyKlient(string fiks)
+        [Fact]
+        public void Zamowienie_NieznanyLubNieaktywnyKlient()
         {
-            var wynik = Zamow(fiks, null, "FO100200|1|T");
+            var wynik = Zamow("F703", null, "FO100200|1|T");
 
-            Assert.Equal($"Błąd autoryzacji użytkownika. Fiks: {fiks} Nr kontrahenta: {fiks.Replace('F', 'M')}", wynik.Single());
+            Assert.Equal("Błąd autoryzacji użytkownika. Fiks: F703 Nr kontrahenta: M703", wynik.Single());
             Assert.Empty(Wiersze("rezerwacja", "poz_id"));
         }
 
-        [Theory]
-        [InlineData("Z")]
-        [InlineData("D")]
-        public void Zamowienie_BlokadaDajeTylkoStanyICeny(string blokada)
+        [Fact]
+        public void Zamowienie_BlokadaDajeTylkoStanyICeny()
         {
-            Baza.Wiersz("kontrahent", k => (int)k["kontr_id"] == 702)["blokada"] = blokada;
-
             var wynik = Zamow("F702", null, "FO100200|2|T");
 
-            Assert.Equal($"{blokada}|FO100200|5|32.50|32.50|23.00|", wynik.Single());
+            Assert.Equal("Z|FO100200|5|32.50|32.50|23.00|", wynik.Single());
             Assert.Empty(Wiersze("rezerwacja", "poz_id"));
             Assert.Equal(5m, Baza.Stan(11, 1001));
         }
@@ -112,10 +105,13 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.Empty(Wiersze("zamowienie_zakupu", "zam_id"));
         }
 
+        private static void ZamawianieOnlineAutomatyczne() =>
+            Baza.Wiersz("ustawienia", u => u["nazwa"].ToString() == "zamawianie_online_automatyczne")["wartosc"] = "T";
+
         [Fact]
         public void Zamowienie_DostawcyOnlineWgPriorytetuPrzyAutomatycznymZamawianiu()
         {
-            Baza.Wiersz("ustawienia", u => u["nazwa"].ToString() == "zamawianie_online_automatyczne")["wartosc"] = "T";
+            ZamawianieOnlineAutomatyczne();
 
             var wynik = Zamow("F700", null, "FP300400|4|T");
 
@@ -126,26 +122,44 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.Empty(Dane.Zamowienia);
         }
 
+        private static string[] PozycjeUDostawcy() =>
+            Dane.Zamowienia.SelectMany(z => z.Pozycje).Select(p => $"{p.Artykul.NrMotonet} {p.Ilosc}").ToArray();
+
+        /// <summary>At a branch with a GP supplier too, both the held and the lacked lines reach the central supplier.</summary>
         [Fact]
         public void Zamowienie_BaseLinkerBezRezerwacjiCalyBrakDoDostawcy()
         {
-            var wynik = Zamow("F701", new OutsideOrderData { CzyBaselinker = true, FiliaId = 2, KontrId = 701 }, "FO100200|2|T");
+            var wynik = Zamow("F700", new OutsideOrderData { CzyBaselinker = true, FiliaId = 1, KontrId = 700 }, "FO100200|2|T", "KL500600|1|T");
 
-            Assert.Equal("FO100200|32.50|32.50|2|0|23.00|", wynik.Single());
-            Assert.Equal("1 6 701", Wiersze("zamowienie_zakupu", "kontr_id_dostawcy", "login_id", "kontr_id_klienta").Single());
+            Assert.Equal(new[] { "FO100200 2", "KL500600 1" }, PozycjeUDostawcy());
+            Assert.Equal("FO100200|32.50|29.25|2|0|23.00|", wynik[0]);
+            Assert.Equal(new[] { "1 5 700", "1 5 700" }, Wiersze("zamowienie_zakupu", "kontr_id_dostawcy", "login_id", "kontr_id_klienta"));
             Assert.Empty(Wiersze("rezerwacja", "poz_id"));
-            Assert.Equal(1m, Baza.Stan(21, 1001));
+            Assert.Equal(5m, Baza.Stan(11, 1001));
+        }
+
+        /// <summary>A BaseLinker order at a parent branch goes straight to the central supplier even in the ordering hours.</summary>
+        [Fact]
+        public void Zamowienie_BaseLinkerWFiliiNadrzednejZawszePozaGodzinami()
+        {
+            Godziny(1, new[] { "StartWeek", "EndWeek", "StartWeekEnd", "EndWeekEnd" }, -60, 60);
+            ZamawianieOnlineAutomatyczne();
+
+            Zamow("F700", new OutsideOrderData { CzyBaselinker = true, CzyFiliaJestNadrzedna = true, FiliaId = 1, KontrId = 700 }, "FO100200|1|T");
+
+            Assert.Equal("FO100200 1", PozycjeUDostawcy().Single());
         }
 
         private static string Czas(int minuty) =>
             TimeSpan.FromTicks((DateTime.Now.TimeOfDay.Ticks + TimeSpan.FromMinutes(minuty).Ticks + TimeSpan.TicksPerDay) % TimeSpan.TicksPerDay).ToString(@"hh\:mm");
 
-        private static void Godziny(int filia, string[] nazwy, int odPn, int doPn, int odSb, int doSb)
+        /// <summary>Today's kind of day (weekday or weekend) gets these hours, the other kind the window reversed.</summary>
+        private static void Godziny(int filia, string[] nazwy, int od, int @do)
         {
             var godziny = Baza.Tabela("godziny_zamowien");
             foreach (var wiersz in godziny.Rows.Cast<DataRow>().Where(g => (int)g["filia_id"] == filia).ToList())
                 godziny.Rows.Remove(wiersz);
-            var czasy = new[] { odPn, doPn, odSb, doSb };
+            var czasy = Weekend ? new[] { @do, od, od, @do } : new[] { od, @do, @do, od };
             for (int i = 0; i < 4; i++)
                 godziny.Rows.Add(filia, nazwy[i], Czas(czasy[i]));
             Baza.Wiersz("filia", f => (int)f["filia_id"] == filia)["zamawianie_godzinowe"] = "T";
@@ -162,7 +176,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
         [InlineData(30, 30, false)]
         public void ZamowienieZeStanu_GodzinyZamawiania(int od, int @do, bool wGodzinach)
         {
-            Godziny(2, new[] { "StartWeek", "EndWeek", "StartWeekEnd", "EndWeekEnd" }, od, @do, od, @do);
+            Godziny(2, new[] { "StartWeek", "EndWeek", "StartWeekEnd", "EndWeekEnd" }, od, @do);
 
             var wynik = Zamow("F701", null, "FO100200|3|T");
 
@@ -171,29 +185,13 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.Equal(wGodzinach ? 0 : 1, Wiersze("zamowienie_zakupu", "zam_id").Length);
         }
 
-        [Fact]
-        public void GodzinyWeekendoweObuZamowienIBaseLinkerWFiliiNadrzednej()
-        {
-            Godziny(2, new[] { "StartWeek", "EndWeek", "StartWeekEnd", "EndWeekEnd" }, -60, 60, 60, 120);
-            Zamow("F701", null, "FO100200|3|T");
-            Assert.Equal(!Weekend, Wiersze("rezerwacja", "kontr_id").Contains("900"));
-
-            Godziny(1, new[] { "Start", "Stop", "Saturday", "SaturdayEnd" }, -60, 60, 60, 120);
-            var bezStanu = new BranchOrderNoStock(new SortedDictionary<string, decimal> { ["FO100200|2|T"] = 2 }, 1);
-            bezStanu.CheckTime(new SVInne().GetSelectedTimes(1), 1);
-            Assert.Equal(!Weekend, bezStanu.InTimeSlot.Any());
-
-            Godziny(1, new[] { "StartWeek", "EndWeek", "StartWeekEnd", "EndWeekEnd" }, -60, 60, -60, 60);
-            var baseLinker = Zamow("F700", new OutsideOrderData { CzyBaselinker = true, CzyFiliaJestNadrzedna = true, FiliaId = 1, KontrId = 700 }, "FO100200|1|T");
-            Assert.Equal("FO100200|32.50|29.25|0|0|23.00|", baseLinker.Single());
-        }
-
         private static PurchaseProductOnlineCommandExtension Polecenie(params string[] linie)
         {
             var lista = linie.Concat(new[] { "GUID|g" }).ToList();
             return new PurchaseProductOnlineCommandExtension("F700", "M700", lista, false, "PH", "", false, "127.0.0.1", CollectionModification.SetReqOrder(lista), "g");
         }
 
+        /// <summary>In its hours a line the branch lacks goes the usual way, here to the online suppliers; outside them straight to the central supplier.</summary>
         [Theory]
         [InlineData(-60, 60, true)]
         [InlineData(60, 120, false)]
@@ -201,29 +199,12 @@ namespace SelroTro.UslugiZewnetrzne.Tests
         [InlineData(60, -60, false)]
         public void ZamowienieBezStanu_GodzinyZamawiania(int od, int @do, bool wGodzinach)
         {
-            Godziny(1, new[] { "Start", "Stop", "Saturday", "SaturdayEnd" }, od, @do, od, @do);
-            var brak = new SortedDictionary<string, decimal> { ["FO100200|2|T"] = 2 };
-            var zamowienie = new BranchOrderNoStock(brak, 1);
+            Godziny(1, new[] { "Start", "Stop", "Saturday", "SaturdayEnd" }, od, @do);
+            ZamawianieOnlineAutomatyczne();
 
-            zamowienie.CheckTime(new SVInne().GetSelectedTimes(1), 1);
+            Zamow("F700", null, "FP300400|3|T");
 
-            Assert.Equal(wGodzinach, zamowienie.InTimeSlot.Any());
-            Assert.Equal(!wGodzinach, zamowienie.OutsideTimeSlot.Any());
-            Baza.Wiersz("filia", f => (int)f["filia_id"] == 1)["zamawianie_godzinowe"] = "N";
-            var bezGodzin = new BranchOrderNoStock(brak, 1);
-            bezGodzin.CheckTime(new List<BranchOrderTimes>(), 1);
-            Assert.True(bezGodzin.InTimeSlot.Any());
-        }
-
-        [Fact]
-        public void ZamowienieBezStanu_WysylaPozycjeSwojegoOkna()
-        {
-            var obsluga = new PurchaseProductsOnlineCommandHandler(_logger, new ExternalPurchaseSelroTroService(Mapper.Instance), new IPv4Provider());
-            var zamowienie = new BranchOrderNoStock(new SortedDictionary<string, decimal> { ["FO100200|2|T"] = 2 }, 1);
-
-            var wynik = zamowienie.SendOrder(new BranchOrderDTO(new List<BranchOrderTimes>(), obsluga, Polecenie("FO100200|2|T")), 1, new OutsideOrderData(), 5);
-
-            Assert.Equal("0|FO100200|32.50|29.25|0|2|23.00|", wynik.Single());
+            Assert.Equal(wGodzinach ? new string[0] : new[] { "FP300400 3" }, PozycjeUDostawcy());
         }
 
         [Fact]

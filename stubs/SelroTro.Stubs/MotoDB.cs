@@ -170,7 +170,6 @@ namespace SelroTro.MotoDB
             foreach (var zam in listaDoRezerwacji)
             {
                 var artykul = Baza.Artykul(zam.NrMotonet);
-                zam.DostawcaId = artykul == null ? 0 : (int)artykul["dostawca_id"];
                 zam.IloscZarezerwowana = artykul == null ? 0 : Baza.Pobierz(magId, (int)artykul["art_id"], zam.IloscZamawiana);
                 zam.IloscDoZamowieniaMP = zam.IloscZamawiana - zam.IloscZarezerwowana;
                 if (zam.IloscZarezerwowana > 0)
@@ -326,18 +325,17 @@ namespace SelroTro.MotoDB
 
     public class SVInne
     {
-        /// <summary>The stock of each article in the branch's main warehouse.</summary>
+        /// <summary>A position for each article the branch's main warehouse has in stock.</summary>
         public List<ArticleAvailability> GetArticleAvailabilities(List<string> prefixIndex, int branchId)
         {
             var filia = Baza.Wiersz("filia", f => (int)f["filia_id"] == branchId);
             if (filia == null)
                 return new List<ArticleAvailability>();
-            return prefixIndex.Select(nr => new { nr, artykul = Baza.Artykul(nr) }).Where(a => a.artykul != null).Select(a => new ArticleAvailability
+            return prefixIndex.Where(nr => Baza.Artykul(nr) is DataRow a && Baza.Stan((int)filia["mag_id"], (int)a["art_id"]) > 0).Select(nr => new ArticleAvailability
             {
-                PrefixIndex = a.nr,
+                PrefixIndex = nr,
                 BranchId = branchId,
-                MainBranchId = GetMainBranchId(branchId),
-                Quantity = Baza.Stan((int)filia["mag_id"], (int)a.artykul["art_id"])
+                MainBranchId = GetMainBranchId(branchId)
             }).ToList();
         }
 
@@ -396,7 +394,9 @@ namespace SelroTro.MotoDB.Cls
     {
         public int Lp { get; set; }
         public string WierszPytanie { get; set; }
-        public string NrMotonet { get; set; }
+        private string _nrMotonet;
+        /// <summary>Setting it also sets the supplier of the article, when the store knows it.</summary>
+        public string NrMotonet { get => _nrMotonet; set { _nrMotonet = value; DostawcaId = Baza.Artykul(value) is DataRow a ? (int)a["dostawca_id"] : 0; } }
         public decimal IloscZamawiana { get; set; }
         public string Blokada { get; set; } = "";
         public string Docelowo { get; set; } = "";

@@ -89,7 +89,6 @@ namespace SelroTro.Ogolne.Dto.NadrzednoscFilii
         public int BranchId { get; set; }
         public int? MainBranchId { get; set; }
         public int OriginalIndex { get; set; }
-        public decimal Quantity { get; set; }
     }
 
     public class BranchOrderTimes

@@ -121,20 +121,20 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
         #endregion
 
         /// <summary>
-        /// Sums order quantities per article into onStock. The loop stops before the last line,
-        /// which the caller is expected to be the GUID entry.
+        /// Sums order quantities per article into onStock when the branch has an availability
+        /// position for the article, and into noStock otherwise. The loop stops before the last
+        /// line, which the caller is expected to be the GUID entry.
         /// </summary>
         public static void CheckStockAvailability(ref PurchaseProductOnlineCommandExtension ppo, List<ArticleAvailability> dbResult, int? mainBranchId, int currentBranchId, ref SortedDictionary<string, decimal> noStock, ref SortedDictionary<string, decimal> onStock)
         {
             var lookingArticles = new List<string[]>();
             ppo.ListaNrMotonetIloscExt.ForEach(f => lookingArticles.Add(f.OrderLine.Split('|')));
-            // The availability result is discarded here, so branch data does not affect onStock.
-            GetArtAvailability(lookingArticles, dbResult, mainBranchId, currentBranchId);
+            var availability = GetArtAvailability(lookingArticles, dbResult, mainBranchId, currentBranchId);
             for (int i = 0; i < lookingArticles.Count - 1; i++)
             {
                 decimal.TryParse(lookingArticles[i][1], out var result);
                 var changedKey = $"{lookingArticles[i][0]}|{result}|{lookingArticles[i][2]}";
-                onStock.AddOrUpdate(changedKey, result);
+                (availability.Exists(a => a?.PrefixIndex == lookingArticles[i][0]) ? onStock : noStock).AddOrUpdate(changedKey, result);
 
             }
         }
