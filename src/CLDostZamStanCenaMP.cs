@@ -453,9 +453,9 @@ namespace SelroTro.UslugiZewnetrzne
             try
             {
 
-                // Any non-empty contractor info counts as having extra stock. A failed call means
-                // false.
-                return ZwrocWS().ZwrocInformacjeKontrahenta(fiks, nrMotonet).Length > 0;
+                // Field 10 of the contractor info is the extra-warehouse flag (T/N). A short
+                // answer or a failed call means false.
+                return ZwrocWS().ZwrocInformacjeKontrahenta(fiks, nrMotonet).Split('|').ElementAtOrDefault(10) == "T";
 
             }
             catch (Exception e)

@@ -8,7 +8,8 @@ namespace SelroTro.UslugiZewnetrzne.Tests
 {
     /// <summary>
     /// A throwaway PostgreSQL cluster on 127.0.0.1:5432 (the port the BI helpers name), run as the
-    /// postgres user, with the database pgpb made anew from the shipped schema.
+    /// postgres user, with the database pgbi made anew from the shipped schema. No database pgpb,
+    /// the one the code's fixed connection strings name, so only the host's BI setting reaches the data.
     /// </summary>
     public sealed class BazaBI : IDisposable
     {
@@ -25,10 +26,10 @@ namespace SelroTro.UslugiZewnetrzne.Tests
                 Uruchom("runuser", $"-u postgres -- {_bin}pg_ctl -D {Katalog} -l {Katalog}/log -o \"-h 127.0.0.1 -p 5432 -k /tmp\" -w start");
                 _uruchomiona = true;
             }
-            foreach (var polecenie in new[] { "DROP DATABASE IF EXISTS pgpb", "DROP ROLE IF EXISTS pgmbiz", "CREATE ROLE pgmbiz LOGIN", "CREATE DATABASE pgpb OWNER pgmbiz" })
+            foreach (var polecenie in new[] { "DROP DATABASE IF EXISTS pgpb", "DROP DATABASE IF EXISTS pgbi", "DROP ROLE IF EXISTS pgmbiz", "CREATE ROLE pgmbiz LOGIN", "CREATE DATABASE pgbi OWNER pgmbiz" })
                 Uruchom("runuser", $"-u postgres -- {_bin}psql -h 127.0.0.1 -p 5432 -U postgres -v ON_ERROR_STOP=1 -c \"{polecenie}\"");
             var schemat = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BussinessInteligence", "Resources", "schema.sql");
-            Uruchom("runuser", $"-u postgres -- {_bin}psql -h 127.0.0.1 -p 5432 -U pgmbiz -d pgpb -v ON_ERROR_STOP=1", wejscie: File.ReadAllText(schemat));
+            Uruchom("runuser", $"-u postgres -- {_bin}psql -h 127.0.0.1 -p 5432 -U pgmbiz -d pgbi -v ON_ERROR_STOP=1", wejscie: File.ReadAllText(schemat));
         }
 
         public void Dispose()
@@ -55,7 +56,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
         /// <summary>Runs one statement with its values as parameters (@p0, @p1, ...).</summary>
         public void Wykonaj(string sql, params object[] wartosci)
         {
-            using (var polaczenie = new NpgsqlConnection("Host=127.0.0.1;Port=5432;Database=pgpb;Username=pgmbiz;Search Path=mbiz;Enlist=false"))
+            using (var polaczenie = new NpgsqlConnection("Host=127.0.0.1;Port=5432;Database=pgbi;Username=pgmbiz;Search Path=mbiz;Enlist=false"))
             using (var polecenie = new NpgsqlCommand(sql, polaczenie))
             {
                 polaczenie.Open();

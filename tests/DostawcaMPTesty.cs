@@ -178,7 +178,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
         public void CzyKlientMaDodatkoweStany_ZInformacjiOKontrahencie()
         {
             Assert.True(Dostawca().CzyKlientMaDodatkoweStany("F100", "M100"));
-            Assert.False(Dostawca().CzyKlientMaDodatkoweStany("F999", "M999"));
+            Assert.False(Dostawca().CzyKlientMaDodatkoweStany("F200", "M200"));
         }
 
         [Fact]

@@ -181,7 +181,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Repository.DataReaders.
         {
             string query = "select nazwa from s_filia where centrala = 'T' ;";
 
-            using (var con = new PgSqlConnection("Host=localhost;Port=5432;Database=pgpb;Unicode=true;UID=pgmbiz;Password=<password>;Initial schema=mbiz;ApplicationName=ProfiBiznes;"))
+            using (var con = new PgSqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["BI"].ConnectionString))
             {
                 con.Open();
                 // QuerySingle expects exactly one head-office row; zero or several rows throw.
