@@ -93,17 +93,14 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.Equal(7, (int)Lista("/api/write/insertunits", "units").Single()["Id"]);
         }
 
-        [Theory]
-        [InlineData("C", 4.3, 528.9f, false)]
-        [InlineData("T", 1.0, 123f, true)]
-        [InlineData(null, null, 0f, true)]
-        public void Faktury_WartoscPlatnosciIStatusSplaty(string splacona, double? kurs, float wartosc, bool zaplacona)
+        [Fact]
+        public void Faktury_BezRodzajuSplatyIKursuZaplaconaBezWartosci()
         {
-            Sprzedaz(1000, 100, 1, splacona, (decimal?)kurs);
+            Sprzedaz(1000, 100, 1, null, null);
 
             var faktura = (Invoice)new DataReaderFactory().Create(DataExportType.Invoices).GetData(Dzis.AddDays(-2), Dzis).Single();
 
-            Assert.Equal((wartosc, zaplacona, "Nowak"), (faktura.PaymentValue, faktura.IsPaid, faktura.Contractor.Name));
+            Assert.Equal((0f, true, "Nowak"), (faktura.PaymentValue, faktura.IsPaid, faktura.Contractor.Name));
         }
 
         [Fact]

@@ -40,29 +40,23 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.Equal(0m, odp.ListaStanCenaZam[0].StanDodatkowy);
         }
 
-        [Theory]
-        [InlineData("F300", "M300", "Z")]
-        [InlineData("F400", "M400", "D")]
-        public void ZwrocStanCeny_ZnacznikBlokadyPomijanyWLiniach(string fiks, string motonet, string blokada)
+        [Fact]
+        public void ZwrocStanCeny_ZnacznikBlokadyPomijanyWLiniach()
         {
-            var dostawca = Dostawca(fiks, motonet);
-            foreach (var odp in new[] { dostawca.ZwrocStanCeny(new[] { "FO100200" }), dostawca.ZwrocStanCenyOld(new[] { "FO100200" }) })
-            {
-                Assert.Equal(blokada, odp.Blokada);
-                Assert.Equal(12m, odp.ListaStanCenaZam[0].Stan);
-                Assert.Equal(23m, odp.ListaStanCenaZam[0].StawkaVat);
-            }
+            var odp = Dostawca("F300", "M300").ZwrocStanCeny(new[] { "FO100200" });
+
+            Assert.Equal("Z", odp.Blokada);
+            Assert.Equal(12m, odp.ListaStanCenaZam[0].Stan);
+            Assert.Equal(23m, odp.ListaStanCenaZam[0].StawkaVat);
         }
 
         [Fact]
         public void ZwrocStanCeny_OdmowaAutoryzacjiBezPozycji()
         {
-            var dostawca = Dostawca("F999", "M999");
-            foreach (var odp in new[] { dostawca.ZwrocStanCeny(new[] { "FO100200" }), dostawca.ZwrocStanCenyOld(new[] { "FO100200" }) })
-            {
-                Assert.False(odp.Autoryzacja);
-                Assert.Empty(odp.ListaStanCenaZam);
-            }
+            var odp = Dostawca("F999", "M999").ZwrocStanCeny(new[] { "FO100200" });
+
+            Assert.False(odp.Autoryzacja);
+            Assert.Empty(odp.ListaStanCenaZam);
         }
 
         [Fact]

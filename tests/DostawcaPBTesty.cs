@@ -21,26 +21,38 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             new CLDostZamStanCenaPB(Serwery.AdresNieczynny, Serwery.AdresWS, fiks, motonet, "1111");
 
         [Fact]
-        public void DostawcaPB_StanZamowienieIPotwierdzenie()
+        public void DostawcaPB_ZwrocStanCeny()
         {
             var stan = Dostawca().ZwrocStanCeny(new[] { "KL500600" });
+
             Assert.True(stan.Autoryzacja);
             var klocki = Assert.Single(stan.ListaStanCenaZam);
             Assert.Equal((0m, 121.50m, "KL500601", "Klocki hamulcowe zamiennik"), (klocki.Stan, klocki.CenaKontrahent, klocki.NrMotonetZast, klocki.NazwaZast));
-
-            var zamowienie = Dostawca().ZamowTowary("g1", new[] { "FO100200|14", "GUID|g1" }, "", out var szczegoly);
-            var pozycja = Assert.Single(zamowienie.ListaStanCenaZam);
-            Assert.Equal((12m, 2m, 0m), (pozycja.IloscZamowiona, pozycja.IloscZamowionaMP, pozycja.IloscSprzedazna));
-            Assert.Null(szczegoly);
-
-            var potwierdzenie = Dostawca().PotwierdzZamowienie("g1");
-            Assert.Equal(12m, Assert.Single(potwierdzenie.ListaStanCenaZam).IloscZamowiona);
-            Assert.True(Dane.Zamowienia.Single().Potwierdzone);
-            Assert.Equal("Brak zamówienia g2", Dostawca().PotwierdzZamowienie("g2").Blad);
         }
 
         [Fact]
-        public void DostawcaPB_OdmowaIBlokada()
+        public void DostawcaPB_ZamowTowary()
+        {
+            var zamowienie = Dostawca().ZamowTowary("g1", new[] { "FO100200|14", "GUID|g1" }, "", out var szczegoly);
+
+            var pozycja = Assert.Single(zamowienie.ListaStanCenaZam);
+            Assert.Equal((12m, 2m, 0m), (pozycja.IloscZamowiona, pozycja.IloscZamowionaMP, pozycja.IloscSprzedazna));
+            Assert.Null(szczegoly);
+        }
+
+        [Fact]
+        public void DostawcaPB_PotwierdzZamowienie()
+        {
+            Dostawca().ZamowTowary("g1", new[] { "FO100200|14", "GUID|g1" }, "", out _);
+
+            var potwierdzenie = Dostawca().PotwierdzZamowienie("g1");
+
+            Assert.Equal(12m, Assert.Single(potwierdzenie.ListaStanCenaZam).IloscZamowiona);
+            Assert.True(Dane.Zamowienia.Single().Potwierdzone);
+        }
+
+        [Fact]
+        public void DostawcaPB_OdmowaBlokadaIBrakZamowienia()
         {
             Assert.False(Dostawca("F999", "M999").ZwrocStanCeny(new[] { "FO100200" }).Autoryzacja);
             Assert.False(Dostawca("F999", "M999").ZamowTowary("g", new[] { "FO100200|1" }, "", out _).Autoryzacja);
@@ -49,6 +61,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.Equal("D", blokada.Blokada);
             Assert.Equal(0m, blokada.ListaStanCenaZam[0].IloscZamowiona);
             Assert.Empty(Dane.Zamowienia);
+            Assert.Equal("Brak zamówienia g2", Dostawca().PotwierdzZamowienie("g2").Blad);
         }
 
         [Fact]
@@ -62,24 +75,46 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.Equal("Serwer nie odpowiada.", new CLDostawcaFakturaPB(Serwery.AdresNieczynny, "", "F100", "M100", "1111").ZwrocNiepobraneDokumenty().Blad);
         }
 
-        [Fact]
-        public void FakturyPB_ListaPozycjePotwierdzenieIDaneArtykulu()
-        {
-            var faktury = new CLDostawcaFakturaPB(Serwery.AdresNieczynny, Serwery.AdresWS, "F100", "M100", "1111");
+        private static CLDostawcaFakturaPB Faktury() => new CLDostawcaFakturaPB(Serwery.AdresNieczynny, Serwery.AdresWS, "F100", "M100", "1111");
 
-            var dokumenty = faktury.ZwrocNiepobraneDokumenty().Dokumenty;
+        [Fact]
+        public void FakturyPB_ZwrocNiepobraneDokumenty()
+        {
+            var dokumenty = Faktury().ZwrocNiepobraneDokumenty().Dokumenty;
+
             Assert.Equal(new[] { "FV/101/2026", "FV/102/2026" }, dokumenty.Select(d => d.Numer));
             Assert.Equal(("5250001111-20261201-AB12CD-01", 241.00m, 9001), (dokumenty[0].NumerKsef, dokumenty[0].WartoscNetto, dokumenty[0].DokumentID));
-            var pozycja = Assert.Single(faktury.ZwrocPozycjeDokumentu(9002).Pozycje);
+        }
+
+        [Fact]
+        public void FakturyPB_ZwrocPozycjeDokumentu()
+        {
+            var pozycja = Assert.Single(Faktury().ZwrocPozycjeDokumentu(9002).Pozycje);
+
             Assert.Equal(("KL", "Z", 7, 2m), (pozycja.Prefiks, pozycja.OznaczenieVat, pozycja.RegId, pozycja.Ilosc));
-            Assert.Equal("Brak dokumentu 1", faktury.ZwrocPozycjeDokumentu(1).Blad);
+        }
 
-            faktury.PotwierdzenieOdbioruDokumentu("FV/102/2026");
-            Assert.Equal("FV/101/2026", Assert.Single(faktury.ZwrocNiepobraneDokumenty().Dokumenty).Numer);
+        [Fact]
+        public void FakturyPB_PotwierdzenieOdbioruDokumentu()
+        {
+            Faktury().PotwierdzenieOdbioruDokumentu("FV/102/2026");
 
-            var artykul = faktury.ZwrocDaneArtykulu("FO100200");
+            Assert.Equal("FV/101/2026", Assert.Single(Faktury().ZwrocNiepobraneDokumenty().Dokumenty).Numer);
+        }
+
+        [Fact]
+        public void FakturyPB_ZwrocDaneArtykulu()
+        {
+            var artykul = Faktury().ZwrocDaneArtykulu("FO100200");
+
             Assert.Equal(("FO", "Filtr oleju", 32.50m, 1001, false), (artykul.Prefiks, artykul.Nazwa, artykul.CenaDetaliczna, artykul.ArtId, artykul.BrakArtykulu));
-            Assert.True(faktury.ZwrocDaneArtykulu("XX1").BrakArtykulu);
+        }
+
+        [Fact]
+        public void FakturyPB_BrakDokumentuBrakArtykuluIZlyPin()
+        {
+            Assert.Equal("Brak dokumentu 1", Faktury().ZwrocPozycjeDokumentu(1).Blad);
+            Assert.True(Faktury().ZwrocDaneArtykulu("XX1").BrakArtykulu);
             Assert.False(new CLDostawcaPB(Serwery.AdresWS, "", "F100", "M100", "0000").ZwrocDaneArtykulu("FO100200").Autoryzacja);
         }
 

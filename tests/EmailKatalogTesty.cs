@@ -135,6 +135,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             var sciezka = Environment.GetEnvironmentVariable("PATH");
             Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\SelroTroPL", false);
             var mc = new CLMotoCzesci(new CLKomunikaty());
+            var wczesniejsze = Process.GetProcessesByName("motoczesci").Select(p => p.Id).ToList();
             Assert.False(CLMotoCzesci.SprawdzInstalacjeMC());
             Assert.False(mc.saMotoCzesci);
             try
@@ -152,7 +153,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             finally
             {
                 Environment.SetEnvironmentVariable("PATH", sciezka);
-                Process.GetProcesses().Where(p => p.ProcessName == "motoczesci").ToList().ForEach(p => p.Kill());
+                Process.GetProcessesByName("motoczesci").Where(p => !wczesniejsze.Contains(p.Id)).OrderBy(p => p.StartTime).LastOrDefault()?.Kill();
                 Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\SelroTroPL", false);
             }
         }

@@ -46,8 +46,11 @@ namespace StandInServers
     /// <summary>A stored document image or invoice PDF: found by number, or by document id and kind.</summary>
     public class Obraz
     {
-        public string Numer, Rodzaj, NazwaPliku, Tresc;
+        public string Numer, Rodzaj, NazwaPliku;
         public int DokId;
+        /// <summary>The file's bytes as uploaded; dane.json gives its documents as text.</summary>
+        public byte[] Plik;
+        public string Tresc { set => Plik = System.Text.Encoding.UTF8.GetBytes(value); }
     }
 
     public class PozycjaDostawy

@@ -2,7 +2,6 @@
 // serve the documents stored in Dane.Obrazy.
 using System.Linq;
 using System.ServiceModel;
-using System.Text;
 using SelroTro.UslugiZewnetrzne.DokumentySvc;
 using SelroTro.UslugiZewnetrzne.PobierzFakture;
 
@@ -24,7 +23,7 @@ namespace StandInServers
                 throw new FaultException<ValidationFault>(new ValidationFault { Message = "Brak numeru dokumentu" }, "Brak numeru dokumentu");
             var obraz = Dane.Obrazy.FirstOrDefault(o => o.Numer == dokument.NumerDokumentu)
                 ?? throw new FaultException<OperationFault>(new OperationFault { Message = "Brak dokumentu " + dokument.NumerDokumentu }, "Brak dokumentu");
-            return new ObrazDokumentuResponse { NazwaPliku = obraz.NazwaPliku, Plik = Encoding.UTF8.GetBytes(obraz.Tresc) };
+            return new ObrazDokumentuResponse { NazwaPliku = obraz.NazwaPliku, Plik = obraz.Plik };
         }
 
         public void ZapiszObrazDokumentu(ZapiszDokumentRequest dokument)
@@ -32,14 +31,14 @@ namespace StandInServers
             if (dokument.Login == null || !Dane.Uzytkownicy.ContainsKey(dokument.Login))
                 throw new FaultException<LogonFault>(new LogonFault { Message = "Nieznany login" }, "Nieznany login");
             Dane.Obrazy.RemoveAll(o => o.Numer == dokument.NumerDokumentu);
-            Dane.Obrazy.Add(new Obraz { Numer = dokument.NumerDokumentu, NazwaPliku = dokument.NazwaPliku, Tresc = Encoding.UTF8.GetString(dokument.Plik) });
+            Dane.Obrazy.Add(new Obraz { Numer = dokument.NumerDokumentu, NazwaPliku = dokument.NazwaPliku, Plik = dokument.Plik });
         }
 
         /// <summary>The stored PDF of the document with this id and kind, or null when there is none.</summary>
         public byte[] DajFaktura(int dokId, string rodzajDokumentu)
         {
             var obraz = Dane.Obrazy.FirstOrDefault(o => o.DokId == dokId && o.Rodzaj == rodzajDokumentu);
-            return obraz == null ? null : Encoding.UTF8.GetBytes(obraz.Tresc);
+            return obraz?.Plik;
         }
 
         public bool Drukuj(int drukId) => Dane.Obrazy.Any(o => o.DokId == drukId);

@@ -14,14 +14,15 @@ namespace StandInServers
         private static StanCenaZamowienieOdpowiedz Odmowa() =>
             new StanCenaZamowienieOdpowiedz { Autoryzacja = false, Blad = "", Blokada = "", ListaStanCenaZam = new StanCenaZamowienie[0] };
 
-        private static StanCenaZamowienie Pozycja(Artykul a, decimal zamowiona = 0, decimal zamowionaMP = 0)
+        /// <summary>The extra-warehouse stock only for a contractor with the extra warehouse, as the ASMX stand-in.</summary>
+        private static StanCenaZamowienie Pozycja(Kontrahent k, Artykul a, decimal zamowiona = 0, decimal zamowionaMP = 0)
         {
             var zastepnik = a?.Zastepnik == null ? null : Dane.Artykul(a.Zastepnik);
             return new StanCenaZamowienie
             {
                 NrMotonet = a?.NrMotonet ?? "",
                 Stan = a?.Stan ?? 0,
-                StanDodatkowy = a?.StanDodatkowy ?? 0,
+                StanDodatkowy = k.MagazynDodatkowy ? a?.StanDodatkowy ?? 0 : 0,
                 CenaDetaliczna = a?.CenaDetaliczna ?? 0,
                 CenaKontrahent = a?.CenaKontrahenta ?? 0,
                 StawkaVat = a?.StawkaVat ?? 0,
@@ -41,7 +42,7 @@ namespace StandInServers
         public StanCenaZamowienieOdpowiedz ZwrocStanCenyPB(string fiks, string nr_kontrahenta_motonet, string[] lista_nr_motonet)
         {
             var k = Dane.Kontrahent(fiks, nr_kontrahenta_motonet);
-            return k == null ? Odmowa() : Odpowiedz(k, WSMotoKlientSerwis.Linie(lista_nr_motonet).Select(l => Pozycja(Dane.Artykul(l[0]))).ToArray());
+            return k == null ? Odmowa() : Odpowiedz(k, WSMotoKlientSerwis.Linie(lista_nr_motonet).Select(l => Pozycja(k, Dane.Artykul(l[0]))).ToArray());
         }
 
         /// <summary>A blocked contractor gets stock lines only; otherwise the order takes stock.</summary>
@@ -51,7 +52,7 @@ namespace StandInServers
             if (k == null || k.Blokada != "")
                 return k == null ? Odmowa() : ZwrocStanCenyPB(fiks, nr_kontrahenta_motonet, lista_nr_motonet);
             var zamowienie = WSMotoKlientSerwis.Zamow(k, lista_nr_motonet);
-            return Odpowiedz(k, zamowienie.Pozycje.Select(p => Pozycja(p.Artykul, p.ZCentrali, p.ZDodatkowego)).ToArray());
+            return Odpowiedz(k, zamowienie.Pozycje.Select(p => Pozycja(k, p.Artykul, p.ZCentrali, p.ZDodatkowego)).ToArray());
         }
 
         public StanCenaZamowienieOdpowiedz PotwierdzZamowieniePB(string fiks, string motonet, string guid)
@@ -63,7 +64,7 @@ namespace StandInServers
             if (zamowienie == null)
                 return new StanCenaZamowienieOdpowiedz { Autoryzacja = true, Blad = "Brak zamówienia " + guid, Blokada = "", ListaStanCenaZam = new StanCenaZamowienie[0] };
             zamowienie.Potwierdzone = true;
-            return Odpowiedz(k, zamowienie.Pozycje.Select(p => Pozycja(p.Artykul, p.ZCentrali, p.ZDodatkowego)).ToArray());
+            return Odpowiedz(k, zamowienie.Pozycje.Select(p => Pozycja(k, p.Artykul, p.ZCentrali, p.ZDodatkowego)).ToArray());
         }
 
         public NiepobraneFakturyOdpowiedz ZwrocNiepobraneFakturyPB(string fiks, string motonet, string pin)
