@@ -13,7 +13,8 @@ namespace SelroTro.UslugiZewnetrzne
             try
             {
                 var webAddress = $"{Address}{context}";
-                Task.Factory.StartNew(() => Process.Start(webAddress));
+                Task.Factory.StartNew(() => Process.Start(webAddress))
+                    .ContinueWith(t => Process.Start(Address), TaskContinuationOptions.OnlyOnFaulted);
             }
             catch (Exception)
             {

@@ -66,6 +66,7 @@ namespace SelroTro.UslugiZewnetrzne
         catch (Exception e)
         {
           z.ZapiszBlad("ZwrocObrazDokumentu","Other",e);
+          client.Abort();
         }
 
         return null;
@@ -90,9 +91,10 @@ namespace SelroTro.UslugiZewnetrzne
 
         temp = Path.Combine(temp, odpowiedz.NazwaPliku);
 
-        FileStream zapisanyPlik = File.Create(temp);
-        zapisanyPlik.Write(odpowiedz.Plik, 0, odpowiedz.Plik.Length);
-        zapisanyPlik.Close();
+        using (FileStream zapisanyPlik = File.Create(temp))
+        {
+          zapisanyPlik.Write(odpowiedz.Plik, 0, odpowiedz.Plik.Length);
+        }
 
         ProcessStartInfo info = new ProcessStartInfo();
          info.FileName = temp;

@@ -155,9 +155,9 @@ namespace SelroTro.UslugiZewnetrzne
                 towarStanCenaRabat.PrefiksZast = "";
                 towarStanCenaRabat.IndeksZast = "";
                 towarStanCenaRabat.NazwaZast = "";
-                // The replacement fields are all or nothing; a line with only some of them throws
-                // IndexOutOfRange.
-                if (wyraz.Length > i)
+                // The replacement fields are all or nothing; a line with only some of them, or with
+                // a trailing separator, keeps them empty.
+                if (wyraz.Length > i + 3)
                 {
                     towarStanCenaRabat.NrMotonetZast = wyraz[i];
                     i++;
@@ -209,9 +209,8 @@ namespace SelroTro.UslugiZewnetrzne
                     {
                         artykulOdpTmp.StatusArtykulu = new StatusArtykuluModel();
                     }
-                    // Assumes Dostepnosc is never null; if it is, the exception is caught and the
-                    // articles added so far are returned.
-                    foreach (var item in artykulOdp.Dostepnosc)
+                    // An article without availability gets an empty list.
+                    foreach (var item in artykulOdp.Dostepnosc ?? new Dostepnosc[0])
                     {
                         artykulOdpTmp.Dostepnosc.Add(new ArtykulDostepnoscModel()
                         {
@@ -281,6 +280,7 @@ namespace SelroTro.UslugiZewnetrzne
             {
                 ZWInne bledy = new ZWInne();
                 bledy.ZapiszBlad("PotwierdzZamowienie", "", e);
+                stanCenaZam.Blad = e.Message;
             }
             return stanCenaZam;
         }
@@ -427,7 +427,7 @@ namespace SelroTro.UslugiZewnetrzne
                 towarStanCenaRabat.PrefiksZast = "";
                 towarStanCenaRabat.IndeksZast = "";
                 towarStanCenaRabat.NazwaZast = "";
-                if (wyraz.Length > i)
+                if (wyraz.Length > i + 3)
                 {
                     towarStanCenaRabat.NrMotonetZast = wyraz[i];
                     i++;

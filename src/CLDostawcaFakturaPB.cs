@@ -48,6 +48,7 @@ namespace SelroTro.UslugiZewnetrzne
       {
         if (pbKlient != null)
           pbKlient.Abort();
+        throw;
       }
     }
 

@@ -75,7 +75,7 @@ namespace SelroTro.UslugiZewnetrzne
 
     private static bool Validator(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslpolicyErrors)
     {
-      return true;
+      return sslpolicyErrors == SslPolicyErrors.None;
     }
 
     public bool IsServiceActive()
@@ -123,8 +123,10 @@ namespace SelroTro.UslugiZewnetrzne
         ws.Timeout = 30 * 60 * 1000;//30 min *60s*1000ms
         return ws.ZwrocStany(Fiks, Motonet, Pin);
       }
-      catch
+      catch (Exception e)
       {
+        var log = new ZWInne();
+        log.ZapiszBlad("ZwrocStany", "", e);
         return null;
       }
     }

@@ -49,7 +49,7 @@ namespace SelroTro.UslugiZewnetrzne
 
     private static bool Validator(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslpolicyErrors)
     {
-      return true;
+      return sslpolicyErrors == SslPolicyErrors.None;
     }
 
     /// <summary>
@@ -58,14 +58,14 @@ namespace SelroTro.UslugiZewnetrzne
     private bool ZwrocAktywnyWCF()
     {
       var binding = new BasicHttpBinding { Namespace = "http://dostawca.example/" };
-      // Wyłączenie autoryzacji i weryfikacji certyfikatu. To pozwala na połączenie się z każdym dostawcą.
-      // Nie zmieniać przed ustandaryzowaniem we wszystkich dostawcach.
+      // Bez autoryzacji; certyfikat serwera dostawcy jest weryfikowany.
 
+      ProfiKlientClient ws = null;
       try
       {
         ServicePointManager.ServerCertificateValidationCallback = Validator;
         var endpointAddress = new EndpointAddress(AdresWCF1 + Serwis);
-        var ws = new ProfiKlientClient(binding, endpointAddress);
+        ws = new ProfiKlientClient(binding, endpointAddress);
         ws.Test("0000");
         ws.Close();
         AktywnyWCF = AdresWCF1;
@@ -73,10 +73,12 @@ namespace SelroTro.UslugiZewnetrzne
       }
       catch
       {
+        if (ws != null)
+          ws.Abort();
         try
         {
           var endpointAddress = new EndpointAddress(AdresWCF2 + Serwis);
-          var ws = new ProfiKlientClient(binding, endpointAddress);
+          ws = new ProfiKlientClient(binding, endpointAddress);
           ws.Test("0000");
           ws.Close();
           AktywnyWCF = AdresWCF2;
@@ -84,6 +86,8 @@ namespace SelroTro.UslugiZewnetrzne
         }
         catch
         {
+          if (ws != null)
+            ws.Abort();
           return false;
         }
       }

@@ -93,6 +93,7 @@ namespace SelroTro.UslugiZewnetrzne
             else
             {
                 object lm = key.GetValue("SciezkaMC", null);
+                key.Close();
                 if (lm == null)
                     return false;
                 else
@@ -112,14 +113,15 @@ namespace SelroTro.UslugiZewnetrzne
         }
 
         /// <summary>
-        /// Replaces the current client with a new one on the given topic. A failed connect is
-        /// swallowed and only recorded with error number 0, so callers learn of it only when a
-        /// later call fails.
+        /// Disconnects the current client and replaces it with a new one on the given topic. A
+        /// failed connect is swallowed and only recorded with error number 0, so callers learn of
+        /// it only when a later call fails.
         /// </summary>
         public void Polacz(string topic)
         {
             try
             {
+                Rozlacz();
                 klient = new CLKlientDDE("mcserwer", topic);
                 klient.Connect();
             }
@@ -157,9 +159,10 @@ namespace SelroTro.UslugiZewnetrzne
         /// </summary>
         public void UstawTryb(TRYB _tryb)
         {
+            CLKlientDDE klientUstawienia = null;
             try
             {
-                CLKlientDDE klientUstawienia = new CLKlientDDE("mcserwer", "ustawienia");
+                klientUstawienia = new CLKlientDDE("mcserwer", "ustawienia");
                 klientUstawienia.Connect();
                 string tryb = _tryb.ToString();
                 klientUstawienia.Execute(tryb, 10000);
@@ -169,6 +172,8 @@ namespace SelroTro.UslugiZewnetrzne
             {
                 _nr_bledu = 1;
                 _kom_bledu = "Błąd komunikacji z aplikacją MotoCzęści";
+                if (klientUstawienia != null && klientUstawienia.IsConnected)
+                    klientUstawienia.Disconnect();
             }
 
         }
@@ -196,13 +201,14 @@ namespace SelroTro.UslugiZewnetrzne
         /// </summary>
         public static bool SprawdzInstalacjeMC()
         {
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SelroTroPL", false);
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SelroTroPL", false))
+            {
+                if (key == null)
+                    return false;
 
-            if (key == null)
-                return false;
-
-            if (key.GetValue("SciezkaMC", null) == null)
-                return false;
+                if (key.GetValue("SciezkaMC", null) == null)
+                    return false;
+            }
 
             return true;
         }

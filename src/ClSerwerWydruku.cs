@@ -39,14 +39,25 @@ namespace SelroTro.UslugiZewnetrzne
      
 
         /// <summary>
-        /// Throws a NullReferenceException when no address is configured, because ZwrocPolaczenie
-        /// returns null.
+        /// Returns null when no print-service address is configured, as ZwrocPolaczenie does.
         /// </summary>
         public static byte[] ZwrocObrazFa(int dokspId, string rodzajDokumentu)
         {
              
            var wsdok= ClSerwerWydruku.ZwrocPolaczenie();
-           return wsdok.DajFaktura(dokspId, rodzajDokumentu);
+           if (wsdok == null)
+               return null;
+           try
+           {
+               var obraz = wsdok.DajFaktura(dokspId, rodzajDokumentu);
+               wsdok.Close();
+               return obraz;
+           }
+           catch
+           {
+               wsdok.Abort();
+               throw;
+           }
         }
     }
 }

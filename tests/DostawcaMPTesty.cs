@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
 using StandInServers;
 using Xunit;
 
@@ -38,6 +40,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
 
             Assert.Equal(12m, odp.ListaStanCenaZam[0].Stan);
             Assert.Equal(0m, odp.ListaStanCenaZam[0].StanDodatkowy);
+            Assert.False(Dostawca("F999", "M999").ZwrocStanCenyOld(new[] { "FO100200" }).Autoryzacja);
         }
 
         [Fact]
@@ -137,6 +140,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.True(Dane.Zamowienia.Single().Potwierdzone);
             Assert.Empty(dostawca.PotwierdzZamowienie("nieznany").ListaStanCenaZam);
             Assert.False(Dostawca("F999", "M999").PotwierdzZamowienie("g3").Autoryzacja);
+            Assert.NotEqual("", new CLDostZamStanCenaMP(Serwery.AdresNieczynny, Serwery.AdresNieczynny, "F100", "M100", "1111").PotwierdzZamowienie("g3").Blad);
         }
 
         [Fact]
@@ -152,6 +156,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
         public void ZwrocAktywnyAdresWS_DrugiAdresGdyPierwszyNieOdpowiada()
         {
             Assert.Equal(Serwery.AdresWS, Dostawca().ZwrocAktywnyAdresWS());
+            Assert.False(ServicePointManager.ServerCertificateValidationCallback(null, null, null, SslPolicyErrors.RemoteCertificateChainErrors));
 
             var bezSerwisu = new CLDostawcaMP(Serwery.AdresNieczynny, Serwery.AdresNieczynny, "F100", "M100", "1111");
             Assert.False(bezSerwisu.IsServiceActive());

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
 using System.Text;
 using SelroTro.Ogolne;
 using StandInServers;
@@ -26,6 +28,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             var stan = Dostawca().ZwrocStanCeny(new[] { "KL500600" });
 
             Assert.True(stan.Autoryzacja);
+            Assert.False(ServicePointManager.ServerCertificateValidationCallback(null, null, null, SslPolicyErrors.RemoteCertificateChainErrors));
             var klocki = Assert.Single(stan.ListaStanCenaZam);
             Assert.Equal((0m, 121.50m, "KL500601", "Klocki hamulcowe zamiennik"), (klocki.Stan, klocki.CenaKontrahent, klocki.NrMotonetZast, klocki.NazwaZast));
         }
@@ -152,7 +155,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
 
             CLOgolne.AdresSwPdf = "";
             Assert.Null(ClSerwerWydruku.ZwrocPolaczenie());
-            Assert.Throws<NullReferenceException>(() => ClSerwerWydruku.ZwrocObrazFa(7001, "WZ"));
+            Assert.Null(ClSerwerWydruku.ZwrocObrazFa(7001, "WZ"));
         }
     }
 }
