@@ -91,6 +91,9 @@ namespace SelroTro.UslugiZewnetrzne.Tests
 
             Assert.Equal("tester", (string)Serwery.Rest.Odebrane["/api/write/insertunits"].Single()["username"]);
             Assert.Equal(7, (int)Lista("/api/write/insertunits", "units").Single()["Id"]);
+
+            Dane.UzytkownicyApi.Remove("tester");
+            Assert.Throws<Exception>(() => new RestClientService().Execute(new List<object> { new Unit { Id = 8 } }));
         }
 
         [Fact]
@@ -128,7 +131,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
                 przypisania.Select(p => $"{p.Id} {p.Supervisor.Name}: {string.Join(" ", p.Contractors.Select(k => k.ID))}"));
 
             _baza.Wykonaj("INSERT INTO kontrahent VALUES (@p0, @p1, @p2)", 103, "Bez opiekuna", null);
-            Assert.Empty(czytnik.GetData(Dzis, Dzis));
+            Assert.Equal(103, czytnik.GetData(Dzis, Dzis).Cast<SupervisorAssignment>().Single(p => p.Id == -1).Contractors.Single().ID);
         }
 
         [Fact]
@@ -139,6 +142,10 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.Equal(new[] { 1000, 1 }, Serwery.Rest.Odebrane["/api/write/insertinvoices"].Select(o => o["Invoices"].Count()));
 
             Sprzedaz(1000, 100, 1, "N", 1m);
+            // An expired token fails one export; the next logs in anew.
+            Serwery.Rest.Tokeny.Clear();
+            Assert.False(new BussinessInteligence.Service.BussinessInteligence().DailyUpdate(Dzis));
+            Assert.True(new BussinessInteligence.Service.BussinessInteligence().DailyUpdate(Dzis));
             Dane.UzytkownicyApi.Remove("exporter");
             Assert.False(new BussinessInteligence.Service.BussinessInteligence().DailyUpdate(Dzis));
         }

@@ -17,8 +17,8 @@ namespace StandInServers
     public class SerwerRest
     {
         private readonly HttpListener _nasluch = new HttpListener();
-        /// <summary>Tokens issued, with their user; a token stops working when its user is gone.</summary>
-        private readonly Dictionary<string, string> _tokeny = new Dictionary<string, string>();
+        /// <summary>Tokens issued, with their user; a token stops working when its user is gone or it is removed here (expired).</summary>
+        public Dictionary<string, string> Tokeny { get; } = new Dictionary<string, string>();
 
         /// <summary>Bodies received, by the path they came to (lower case, single slashes).</summary>
         public Dictionary<string, List<JToken>> Odebrane { get; } = new Dictionary<string, List<JToken>>();
@@ -92,7 +92,7 @@ namespace StandInServers
                     Odpowiedz(kontekst, 200, new JObject { [sciezka.EndsWith("login") ? "Token" : "token"] = token });
                 return;
             }
-            if (!_tokeny.TryGetValue((kontekst.Request.Headers["Authorization"] ?? "").Replace("Bearer ", ""), out var uzytkownik) || !Dane.UzytkownicyApi.ContainsKey(uzytkownik))
+            if (!Tokeny.TryGetValue((kontekst.Request.Headers["Authorization"] ?? "").Replace("Bearer ", ""), out var uzytkownik) || !Dane.UzytkownicyApi.ContainsKey(uzytkownik))
             {
                 Odpowiedz(kontekst, 401, null);
                 return;
@@ -113,7 +113,7 @@ namespace StandInServers
             if (uzytkownik == null || !Dane.UzytkownicyApi.TryGetValue(uzytkownik, out var poprawne) || poprawne != haslo)
                 return false;
             token = Guid.NewGuid().ToString("N");
-            _tokeny[token] = uzytkownik;
+            Tokeny[token] = uzytkownik;
             return true;
         }
 

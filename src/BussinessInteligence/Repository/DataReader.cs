@@ -42,6 +42,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Repository
 
                 SVLog log = new SVLog();
                 log.ZapiszBlad("GetBaseObject", "Pobieranie danych dla BI", exc);
+                throw;
             }
             return generalList;
         }

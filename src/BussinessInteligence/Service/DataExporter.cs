@@ -40,7 +40,11 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
             var jsonString = client.Execute(request);
 
             if (jsonString.StatusCode != HttpStatusCode.OK && jsonString.StatusCode != HttpStatusCode.NoContent)
-                throw new Exception(jsonString.ErrorMessage ?? "");
+            {
+                // A refused export forgets the token, so the next one logs in anew.
+                Token = null;
+                throw new Exception(jsonString.ErrorMessage ?? jsonString.StatusCode + " " + jsonString.Content);
+            }
         }
 
         private void GetBearerToken(IRestRequest request)
@@ -60,7 +64,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
                 var response = tokenClient.Execute<TokenResult>(tokenRequest);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    throw new Exception(response.ErrorMessage);
+                    throw new Exception(response.ErrorMessage ?? response.StatusCode + " " + response.Content);
                 }
                 else
                 {

@@ -32,7 +32,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
                 var response = tokenClient.Execute<TokenResult>(tokenRequest);
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    throw new Exception(response.ErrorMessage);
+                    throw new Exception(response.ErrorMessage ?? response.StatusCode + " " + response.Content);
                 }
                 else
                 {
@@ -66,10 +66,13 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
                 stopWatch.Stop();
 
                 if (jsonString.StatusCode != HttpStatusCode.OK && jsonString.StatusCode != HttpStatusCode.NoContent)
-                    throw new Exception(jsonString.ErrorMessage ?? "");
+                    throw new Exception(jsonString.ErrorMessage ?? jsonString.StatusCode + " " + jsonString.Content);
             }
             catch (Exception)
             {
+                // A failed send forgets the token, so the next one logs in anew.
+                Token = null;
+                throw;
             }
         }
     }

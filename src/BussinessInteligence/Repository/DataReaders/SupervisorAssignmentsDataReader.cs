@@ -49,12 +49,12 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Repository.DataReaders
             {
                 var supervisor = new Supervisor
                 {
-                    ID = x.supervisor_id,
+                    ID = x.supervisor_id ?? -1,
                     Name = x.supervisor_name
                 };
 
-                // A contractor with a null supervisor id cannot be used as an int key here, so
-                // such rows fail.
+                // A contractor with a null supervisor id is grouped under -1, which marks a missing
+                // supervisor as in the units export.
                 if (!dicContractors.ContainsKey(supervisor.ID))
                 {
                     dicContractors[supervisor.ID] = new List<Contractor>();
