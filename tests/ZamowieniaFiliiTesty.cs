@@ -85,6 +85,16 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             Assert.Empty(Wiersze("rezerwacja", "poz_id"));
         }
 
+        /// <summary>A second line of the same article with no quantity adds nothing to the first.</summary>
+        [Fact]
+        public void Zamowienie_DrugaLiniaArtykuluBezIlosci()
+        {
+            var wynik = Zamow("F700", null, "FO100200|2|T", "FO100200|0|T");
+
+            Assert.Equal("FO100200|32.50|29.25|0|2|23.00|", wynik[0]);
+            Assert.Equal(3m, Baza.Stan(11, 1001));
+        }
+
         [Fact]
         public void Zamowienie_BlokadaDajeTylkoStanyICeny()
         {
@@ -116,7 +126,7 @@ namespace SelroTro.UslugiZewnetrzne.Tests
             var wynik = Zamow("F700", null, "FP300400|4|T");
 
             Assert.Equal("FP300400|48.00|43.20|4|0|23.00|", wynik.Single());
-            Assert.Equal(new[] { "51 2000", "50 2000" }, Wiersze("zamowienie_zakupu", "kontr_id_dostawcy", "login_id"));
+            Assert.Equal(new[] { "51 5 700", "50 5 700" }, Wiersze("zamowienie_zakupu", "kontr_id_dostawcy", "login_id", "kontr_id_klienta"));
             Assert.Equal(new[] { "1 4 2 28", "2 4 2 29.5" }, Wiersze("pozycja_zamowienia_zakupu", "zam_id", "ilosc", "ilosc_potwierdzona", "cena"));
             Assert.Equal("700 1002 4 O", Wiersze("rezerwacja", "kontr_id", "art_id", "ilosc", "rodzaj").Single());
             Assert.Empty(Dane.Zamowienia);

@@ -154,10 +154,10 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
 
                 if (filteredItems.IsNotEmpty())
                 {
-                    // The supplier id is passed both as the first argument and as supplierId. The
-                    // value 2000 is used in the login slot, and the pipeline order GUID is used as
-                    // the document reference. The error message is not checked.
-                    int zamowienieId = svz.ZapiszZamowienia(supplier.Key, DateTime.Now, 2000, response.MPOrderGuid.ToString(), 1, (int)dr_kontr["filia_id"], false, supplierId, out string errorMessage);
+                    // The header is recorded for the customer and the caller's login, as on the
+                    // central supplier's path; the pipeline order GUID is used as the document
+                    // reference. The error message is not checked.
+                    int zamowienieId = svz.ZapiszZamowienia(supplierId, DateTime.Now, login_id, response.MPOrderGuid.ToString(), 1, (int)dr_kontr["filia_id"], false, (int)dr_kontr["kontr_id"], out string errorMessage);
 
                     svz.AktualizujStatusZamowienia(zamowienieId, 1, DateTime.Now);
 
@@ -384,8 +384,9 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
         /// <summary>
         /// Passes shortages first to the parent branch, when there is one. Whatever is still
         /// missing goes either to the online supplier pipeline or to the central supplier's web
-        /// service, depending on the auto-order setting. Every failure on the MP path sets
-        /// zalozoczekujaceBladMp so that the caller books pending reservations.
+        /// service, depending on the auto-order setting. Every failure on the MP path before the
+        /// customer's pending reservations are booked sets zalozoczekujaceBladMp so that the caller
+        /// books them.
         /// </summary>
         private void Zamawiamy(bool zamawiamy, bool jestNadrzedna, PurchaseProductsOnlineCommand ppo,
             List<SelroTro.MotoDB.Cls.CLZamowienie> lista_zam, System.Data.DataRow drKontrTech, System.Data.DataRow dr_kontr, int kontr_id, bool odblok_czas,
@@ -476,6 +477,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
 
                         if (_externalService.IsServiceActive(mpWebserviceInfo))
                         {
+                            bool oczekujaceZalozone = false;
                             try
                             {
                                 //Najpierw nalezy wpisać wszystko, co udało się zamówić to zrobienia wielkiego zamówienia do dostawcy selrotroowego - zerujemy wartość zamówioną.
@@ -548,6 +550,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                                         //utworz oczekujace z wiazaniem oczekujacych dla obecnego oddziału
                                         svs.ZalozRezerwacjeOczekujace(lista_zam, dr_kontr, odblok_czas,
                                             ppo.UwagiMco, ppo.OdbiorOsobisty, login_id);
+                                        oczekujaceZalozone = true;
                                     }
                                     else
                                     {
@@ -599,9 +602,9 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                                     kontr_id,
                                     "Niepotwierdzone w MP", "",
                                     ppo.GetGuid());
-                                // If the exception is thrown after the purchase was recorded, the
-                                // caller may still book pending reservations for the same lines.
-                                zalozoczekujaceBladMp = true;
+                                // Pending reservations already booked for the customer are not
+                                // left to the caller, which would book them again.
+                                zalozoczekujaceBladMp = !oczekujaceZalozone;
                             }
                         }
                         else

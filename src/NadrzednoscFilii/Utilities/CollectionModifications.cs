@@ -241,8 +241,8 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
                 if (art[0] == v1art)
                 {
                     var newQty = dictionary[dict.Key] + v2;
-                    dictionary.Add($"{art[0]}|{newQty}|{art[2]}", newQty);
                     dictionary.Remove(dict.Key);
+                    dictionary.Add($"{art[0]}|{newQty}|{art[2]}", newQty);
                     return;
                 }
             }
