@@ -9,7 +9,7 @@ namespace SelroTro.UslugiZewnetrzne
   {
     public int AktualizujCennikPaczki(string ws1, string ws2, string motonet, string fiks, string[] cennikOferta, bool czyCennik, int poczKoniec, string naglowek, out int ileWierszyDodano)
     {
-      SelroTro.UslugiZewnetrzne.WSMCOnlineCennikRef.WSMCOlineCennik wsCennikOferta = new WSMCOnlineCennikRef.WSMCOlineCennik();
+      var wsCennikOferta = new WSMCOnlineCennikRef.WSMCOlineCennik();
       wsCennikOferta.Timeout = 1800000;
       try
       {
@@ -32,7 +32,7 @@ namespace SelroTro.UslugiZewnetrzne
 
     public int OdczytajLogwaluta(string ws1, string ws2, string motonet, string fiks, bool czyCennik, out int nrWaluty)
     {
-      SelroTro.UslugiZewnetrzne.WSMCOnlineCennikRef.WSMCOlineCennik wsCennikOferta = new WSMCOnlineCennikRef.WSMCOlineCennik();
+      var wsCennikOferta = new WSMCOnlineCennikRef.WSMCOlineCennik();
       try
       {
         wsCennikOferta.Url = ws1 + @"WSMCOnlineCennik.asmx";
@@ -54,7 +54,7 @@ namespace SelroTro.UslugiZewnetrzne
 
     public void ZapiszLog(string ws1,string ws2, string motonet, string fiks, bool czyCennik)
     {
-      SelroTro.UslugiZewnetrzne.WSMCOnlineCennikRef.WSMCOlineCennik wsCennikOferta = new WSMCOnlineCennikRef.WSMCOlineCennik();
+      var wsCennikOferta = new WSMCOnlineCennikRef.WSMCOlineCennik();
       try
       {
         wsCennikOferta.Url = ws1 + @"WSMCOnlineCennik.asmx";

@@ -42,7 +42,7 @@ namespace SelroTro.UslugiZewnetrzne
       if (AktywnyWS == "")
       {
         var log = new ZWInne();
-        log.ZapiszBlad("ZwrocWS","Błąd połączenia z serwerem WS. Adres1="+AdresWS1+", Adres2="+AdresWS2, (Exception)null);
+        log.ZapiszBlad("ZwrocWS","Błąd połączenia z serwerem WS. Adres1="+AdresWS1+", Adres2="+AdresWS2, null);
         return null;
       }
       _dokumentWS.Url = AktywnyWS + Serwis;
@@ -155,7 +155,7 @@ namespace SelroTro.UslugiZewnetrzne
           odpowiedz.Prefiks = daneA[0];
           odpowiedz.Indeks = daneA[1];
           odpowiedz.Nazwa = daneA[2];
-          odpowiedz.CenaDetaliczna = ((object)daneA[3]).ToDecimal();
+          odpowiedz.CenaDetaliczna = daneA[3].ToDecimal();
           odpowiedz.NumerOryginalu = daneA[4];
           odpowiedz.NumerDostawcy = daneA[5];
           odpowiedz.NumerJednostkiMiaryMP = daneA[6].ToInt();

@@ -37,7 +37,7 @@ namespace SelroTro.UslugiZewnetrzne
       if (AktywnyWCF == "")
       {
         var log = new ZWInne();
-        log.ZapiszBlad("ZwrocWCF", "Błąd połączenia z serwerem WCF. Adres1=" + AdresWCF1 + ", Adres2=" + AdresWCF2, (Exception)null);
+        log.ZapiszBlad("ZwrocWCF", "Błąd połączenia z serwerem WCF. Adres1=" + AdresWCF1 + ", Adres2=" + AdresWCF2, null);
         return null;
       }
 

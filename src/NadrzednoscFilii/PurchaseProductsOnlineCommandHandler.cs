@@ -48,7 +48,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
         /// one. It then writes one purchase order per supplier. The result is always an empty
         /// string, so the caller's error branch never runs through this method.
         /// </summary>
-        public string AutoOrderInOnlineSuppliers(PurchaseProductsOnlineCommand ppo, System.Data.DataRow dr_kontr, System.Data.DataRow drKontrTech, int login_id, List<CLZamowienie> zamowienia, bool odblok_czas)
+        public string AutoOrderInOnlineSuppliers(PurchaseProductsOnlineCommand ppo, DataRow dr_kontr, DataRow drKontrTech, int login_id, List<CLZamowienie> zamowienia, bool odblok_czas)
         {
             SVCeny svc_ceny = new SVCeny();
             SVSprzedaz svs = new SVSprzedaz();
@@ -204,7 +204,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
             try
             {
                 var svk = new SVKontrahent();
-                var dtKontr = new System.Data.DataTable();
+                var dtKontr = new DataTable();
                 if (ood.CzyBaselinker)
                 {
                     // Orders from BaseLinker identify the customer by contractor id. Other orders
@@ -226,7 +226,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                     throw new Exception("Błąd autoryzacji użytkownika");
                 }
 
-                System.Data.DataRow dr_kontr = dtKontr.Rows[0];
+                DataRow dr_kontr = dtKontr.Rows[0];
                 int kontr_id = (int) dr_kontr["kontr_id"];
                 int filiaId = dr_kontr["filia_id"].ToInt();
                 //Zwraca true jeżeli jest włączona funkcja automatycznie wystaw WZ na podstawie rezerwacji za internet
@@ -235,7 +235,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
 
                 bool odblok_czas = false;
                 string blokada = svk.ZwrocBlokadeKontrahentaPH(dr_kontr, out odblok_czas);
-                List<SelroTro.MotoDB.Cls.CLZamowienie> lista_zam = new List<SelroTro.MotoDB.Cls.CLZamowienie>();
+                List<CLZamowienie> lista_zam = new List<CLZamowienie>();
 
                 SVUzytkownik svu = new SVUzytkownik();
 
@@ -245,7 +245,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                 // the technical contractor that represents this branch at the parent. Rows[0]
                 // assumes that contractor exists.
                 bool jestNadrzedna = svu.ZwrocKontrIdTechFilii(filiaId, out _filia_id_nadrzedna, out _kontr_id_techn);
-                System.Data.DataRow drKontrTech = null;
+                DataRow drKontrTech = null;
                 if (jestNadrzedna)
                 {
                     drKontrTech = svk.ZaladujKontrahenta(_kontr_id_techn).Rows[0];
@@ -258,7 +258,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                     var zamStr = ppo.ListaNrMotonetIlosc[i].Split('|');
                     if (!zamStr[0].Equals("GUID", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        SelroTro.MotoDB.Cls.CLZamowienie zam = new SelroTro.MotoDB.Cls.CLZamowienie();
+                        CLZamowienie zam = new CLZamowienie();
                         zam.NrMotonet = zamStr[0];
                         zam.IloscZamawiana = zamStr[1].ToDecimal();
                         zam.Blokada = blokada;
@@ -288,11 +288,11 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                     new PrzygotowanieListyStanCen().PrzygotujListeStanCeny(lista_zam, dr_kontr);
                     if (ppo.OdpowiedzMp)
                     {
-                        lista = SelroTro.MotoDB.Cls.CLZamowienie.ZwrocListeStanCenyMP(lista_zam);
+                        lista = CLZamowienie.ZwrocListeStanCenyMP(lista_zam);
                     }
                     else
                     {
-                        lista = SelroTro.MotoDB.Cls.CLZamowienie.ZwrocListeStanCenyPH(lista_zam);
+                        lista = CLZamowienie.ZwrocListeStanCenyPH(lista_zam);
                     }
 
                     _webServiceLogger.ZapiszOdpowiedzWsLog(lista_zam);
@@ -359,11 +359,11 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                 //Uzupełnianie odpowiedzi
                 if (ppo.OdpowiedzMp)
                 {
-                    lista = SelroTro.MotoDB.Cls.CLZamowienie.ZwrocListeZamowienieMP(lista_zam);
+                    lista = CLZamowienie.ZwrocListeZamowienieMP(lista_zam);
                 }
                 else
                 {
-                    lista = SelroTro.MotoDB.Cls.CLZamowienie.ZwrocListeZamowieniePH(lista_zam);
+                    lista = CLZamowienie.ZwrocListeZamowieniePH(lista_zam);
                 }
 
                 // Must run after the response lines are built, because it lines them up with the
@@ -389,7 +389,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
         /// books them.
         /// </summary>
         private void Zamawiamy(bool zamawiamy, bool jestNadrzedna, PurchaseProductsOnlineCommand ppo,
-            List<SelroTro.MotoDB.Cls.CLZamowienie> lista_zam, System.Data.DataRow drKontrTech, System.Data.DataRow dr_kontr, int kontr_id, bool odblok_czas,
+            List<CLZamowienie> lista_zam, DataRow drKontrTech, DataRow dr_kontr, int kontr_id, bool odblok_czas,
             string ip, int filiaId, int filiaIdNadrzedna, ref bool zalozoczekujaceBladMp, OutsideOrderData ood, int login_id)
         {
             SVCeny svc_ceny = new SVCeny();
@@ -442,7 +442,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                     // The central supplier is chosen for the parent branch when one exists, and
                     // for the customer's own branch otherwise.
                     int filiaIdDostawcy = (int) (jestNadrzedna ? drKontrTech : dr_kontr)["filia_id"];
-                    System.Data.DataTable dtDostawcaMP = svz.ZwrocDostawceMPFGlowneNumery(filiaIdDostawcy);
+                    DataTable dtDostawcaMP = svz.ZwrocDostawceMPFGlowneNumery(filiaIdDostawcy);
                     string adres_ws1 = "";
                     string adres_ws2 = "";
                     string fiks = "";
@@ -655,9 +655,8 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
         {
             SVZamowienie svz = new SVZamowienie();
             List<CLPozycjaZamowienia> pozycjeZakupu = new List<CLPozycjaZamowienia>();
-            foreach (var dRow in svz.ZwrocPozycjeZamowienia(idZamowienia).Rows)
+            foreach (DataRow datarow in svz.ZwrocPozycjeZamowienia(idZamowienia).Rows)
             {
-                var datarow = dRow as System.Data.DataRow;
                 CLZamowienie zam1 = new CLZamowienie();
                 var pozycja = new CLPozycjaZamowienia(datarow);
                 pozycjeZakupu.Add(pozycja);
@@ -697,7 +696,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                     {
                         ZamId = idZamowienia,
                         PozycjaId = pozId,
-                        Ilosc = (decimal)item.Ilosc,
+                        Ilosc = item.Ilosc,
                         Centrala = item.Centrala,
                         MagazynZrodlowyNazwa = item.MagazynZrodlowyNazwa,
                         CzyIstnieje = artykul.StatusArtykulu.CzyIstnieje,
@@ -742,7 +741,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
             try
             {
                 var svk = new SVKontrahent();
-                var dtKontr = new System.Data.DataTable();
+                var dtKontr = new DataTable();
                 if (ood.CzyBaselinker)
                 {
                     dtKontr = svk.ZaladujKontrahenta(ood.KontrId);
@@ -760,7 +759,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                     throw new Exception("Błąd autoryzacji użytkownika");
                 }
 
-                System.Data.DataRow dr_kontr = dtKontr.Rows[0];
+                DataRow dr_kontr = dtKontr.Rows[0];
                 int kontr_id = (int) dr_kontr["kontr_id"];
                 int filiaId = dr_kontr["filia_id"].ToInt();
                 //Zwraca true jeżeli jest włączona funkcja automatycznie wystaw WZ na podstawie rezerwacji za internet
@@ -769,7 +768,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
 
                 bool odblok_czas = false;
                 string blokada = svk.ZwrocBlokadeKontrahentaPH(dr_kontr, out odblok_czas);
-                List<SelroTro.MotoDB.Cls.CLZamowienie> lista_zam = new List<SelroTro.MotoDB.Cls.CLZamowienie>();
+                List<CLZamowienie> lista_zam = new List<CLZamowienie>();
 
                 SVUzytkownik svu = new SVUzytkownik();
 
@@ -780,7 +779,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                     var zamStr = ppo.ListaNrMotonetIlosc[i].Split('|');
                     if (!zamStr[0].Equals("GUID", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        SelroTro.MotoDB.Cls.CLZamowienie zam = new SelroTro.MotoDB.Cls.CLZamowienie();
+                        CLZamowienie zam = new CLZamowienie();
                         zam.NrMotonet = zamStr[0];
                         zam.IloscZamawiana = zamStr[1].ToDecimal();
                         zam.Blokada = blokada;
@@ -805,11 +804,11 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                     new PrzygotowanieListyStanCen().PrzygotujListeStanCeny(lista_zam, dr_kontr);
                     if (ppo.OdpowiedzMp)
                     {
-                        lista = SelroTro.MotoDB.Cls.CLZamowienie.ZwrocListeStanCenyMP(lista_zam);
+                        lista = CLZamowienie.ZwrocListeStanCenyMP(lista_zam);
                     }
                     else
                     {
-                        lista = SelroTro.MotoDB.Cls.CLZamowienie.ZwrocListeStanCenyPH(lista_zam);
+                        lista = CLZamowienie.ZwrocListeStanCenyPH(lista_zam);
                     }
 
                     _webServiceLogger.ZapiszOdpowiedzWsLog(lista_zam);
@@ -897,7 +896,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                                 var productInfo = new ProductInfo
                                 {
                                     Guid = ppo.GetGuid(),
-                                    Products = SelroTro.MotoDB.Cls.CLZamowienie.ZwrocListeZapytanieZamowieniePrzekierowanie(lista_zam, ppo.GetGuid()).ToArray(),
+                                    Products = CLZamowienie.ZwrocListeZapytanieZamowieniePrzekierowanie(lista_zam, ppo.GetGuid()).ToArray(),
                                     Nr_przekierowanego = ""
                                 };
                                 var purchaseResult = _externalService.Purchase(mpWebserviceInfo, productInfo);
@@ -1020,7 +1019,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
         /// then marks each position as edited and updates its status in the branch's main
         /// warehouse.
         /// </summary>
-        private void ZapiszPozycjeIAktualizujWartoscZamowienia(System.Data.DataRow dr_kontr, List<CLZamowienie> lista_zam, int idZamowienia, string uwagiMco)
+        private void ZapiszPozycjeIAktualizujWartoscZamowienia(DataRow dr_kontr, List<CLZamowienie> lista_zam, int idZamowienia, string uwagiMco)
         {
             SVMagazyn svm = new SVMagazyn();
             SVZamowienie svz = new SVZamowienie();

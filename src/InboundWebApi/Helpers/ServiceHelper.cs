@@ -10,7 +10,7 @@ namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Helpers
         /// Builds readable text for exception messages; one line per item, each following the
         /// document number.
         /// </summary>
-        public static string DecodeObject(MotoDB.InboundManagement.Models.InboundSupply doc)
+        public static string DecodeObject(InboundSupply doc)
         {
             var returnText = string.Empty;
             returnText = doc.DocumentNumber;

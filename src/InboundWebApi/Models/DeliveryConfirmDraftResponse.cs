@@ -7,7 +7,7 @@ namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Models
     /// Reuses the InboundSupply shape so a failed update can carry an error text alongside the
     /// supply fields.
     /// </summary>
-    public class DeliveryConfirmDraftResponse : MotoDB.InboundManagement.Models.InboundSupply
+    public class DeliveryConfirmDraftResponse : InboundSupply
     {
         /// <summary>
         /// Kod błędu zweracany przez API

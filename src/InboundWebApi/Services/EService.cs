@@ -14,7 +14,7 @@ namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Services
     /// <summary>
     /// Obsługuje wywolania metod API
     /// </summary>
-    public class EService : IEService, Services.Contracts.IApiReturnsEService
+    public class EService : IEService, IApiReturnsEService
     {
         private readonly IRestManagementClient _client;
         private readonly IEndpointInboundData _endpoint;
@@ -51,7 +51,7 @@ namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Services
         /// ErrorMessage, so callers must check that field rather than rely on an exception.
         /// Validation failures and a missing base address still throw.
         /// </summary>
-        public DeliveryConfirmDraftResponse UpdateDeliveryInExternalService(MotoDB.InboundManagement.Models.InboundSupply supply)
+        public DeliveryConfirmDraftResponse UpdateDeliveryInExternalService(InboundSupply supply)
         {
             DeliveryConfirmDraftResponse response;
             // An empty BasicURLAddress means endpoints were not loaded; it is treated as invalid
@@ -106,7 +106,7 @@ namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Services
         /// Selected by overload resolution for InboundSupply; maps the model onto the lower-case
         /// wire names the API expects instead of serialising the model directly.
         /// </summary>
-        private RestRequest CreateRequest(MotoDB.InboundManagement.Models.InboundSupply delivery, string endpoint)
+        private RestRequest CreateRequest(InboundSupply delivery, string endpoint)
         {
             RestRequest request = new RestRequest(endpoint, Method.POST);
             InboundSupplyRequest requestBody = new InboundSupplyRequest();
@@ -229,7 +229,7 @@ namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Services
         /// Checks are ordered so cheaper ones run first; any empty number, empty item list or item
         /// without Index or Prefix makes the supply invalid.
         /// </summary>
-        public static bool IsInboundSupplyValid(MotoDB.InboundManagement.Models.InboundSupply supply)
+        public static bool IsInboundSupplyValid(InboundSupply supply)
         {
             if (string.IsNullOrEmpty(supply.DocumentNumber))
                 return false;
@@ -243,7 +243,7 @@ namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Services
         /// <summary>
         /// Every item needs both Index and Prefix; the first item missing one stops the check.
         /// </summary>
-        private static bool CheckInboundSupplyArray(List<MotoDB.InboundManagement.Models.InboundSupply.DraftItemsToSave> items)
+        private static bool CheckInboundSupplyArray(List<InboundSupply.DraftItemsToSave> items)
         {
             for (int i = 0; i < items.Count; i++)
             {

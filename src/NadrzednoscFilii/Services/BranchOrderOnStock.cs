@@ -64,7 +64,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services
 
             if (hourlyOrderingEnabled)
             {
-                System.TimeSpan currentTime = DateTime.Now.TimeOfDay;
+                TimeSpan currentTime = DateTime.Now.TimeOfDay;
 
                 TimeSpan restrictionStartTime = new TimeSpan();
                 TimeSpan restrictionEndTime = new TimeSpan();

@@ -124,7 +124,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services
                 {
                     // The article prefix is the text before the first '|' in OrderLine; a line
                     // without '|' uses the whole string.
-                    var articleAvailabilities = _repo.GetArticleAvailabilities(new List<string> { el.OrderLine.Split(char.Parse("|"))[0] }, branchId);
+                    var articleAvailabilities = _repo.GetArticleAvailabilities(new List<string> { el.OrderLine.Split('|')[0] }, branchId);
 
                     // Tags results with the line's index so they can be matched back to the order
                     // line.
@@ -137,7 +137,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services
         }
         private bool IsAlreadyOnList(ReqOrder ro, ref List<ArticleAvailability> articles)
         {
-            return articles.Select(s => s.PrefixIndex).Any(a => a == ro.OrderLine.Split(char.Parse("|"))[0]);
+            return articles.Select(s => s.PrefixIndex).Any(a => a == ro.OrderLine.Split('|')[0]);
         }
         private int GetBranchIdByContractor(string fiks, string motonet)
         {

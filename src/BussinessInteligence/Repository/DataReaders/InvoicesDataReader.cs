@@ -18,8 +18,8 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Repository.DataReaders
         public override IList<object> GetData(DateTime fromDate, DateTime toDate)
         {
             var parameters = new DynamicParameters();
-            parameters.Add("fromDate", fromDate, null, null, null, null,null);
-            parameters.Add("toDate", toDate, null, null, null, null,null);
+            parameters.Add("fromDate", fromDate);
+            parameters.Add("toDate", toDate);
 
             // BETWEEN includes both endpoints, so a row modified exactly at toDate is returned.
             var query = InvoicesQuery(" AND sp.data_modyfikacji BETWEEN :fromDate AND :toDate ");
