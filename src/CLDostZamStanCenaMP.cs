@@ -59,9 +59,7 @@ namespace SelroTro.UslugiZewnetrzne
             bool brakAutoryzacji = false;
             try
             {
-                string[] odp = new string[lista.Length];
-
-                odp = ZwrocWS().ZamowTowaryPB(Fiks, Motonet, lista, nr_przekierowanego, out brakAutoryzacji);
+                string[] odp = ZwrocWS().ZamowTowaryPB(Fiks, Motonet, lista, nr_przekierowanego, out brakAutoryzacji);
 
                 // An empty reply gives an empty list with no error.
                 if (odp.Length == 0)
@@ -244,8 +242,7 @@ namespace SelroTro.UslugiZewnetrzne
             };
             try
             {
-                string[] odp = new string[] { };
-                odp = ZwrocWS().PotwierdzZamowienie(Fiks, Motonet, guid);
+                string[] odp = ZwrocWS().PotwierdzZamowienie(Fiks, Motonet, guid);
 
                 if (odp.Length == 0)
                 {

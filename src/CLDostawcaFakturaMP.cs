@@ -13,12 +13,11 @@ namespace SelroTro.UslugiZewnetrzne
 
     public NiepobraneDokumentyOdpowiedz ZwrocNiepobraneDokumenty()
     {
-      DataTable dokumentST = new DataTable();
       NiepobraneDokumentyOdpowiedz odpowiedz = new NiepobraneDokumentyOdpowiedz();
 
       try
       {
-        dokumentST = ZwrocWS().ZwrocNoweFaktury(Motonet, Fiks, Pin);
+        DataTable dokumentST = ZwrocWS().ZwrocNoweFaktury(Motonet, Fiks, Pin);
         if (dokumentST == null)
         {
           odpowiedz.Autoryzacja = false;

@@ -177,7 +177,6 @@ namespace SelroTro.UslugiZewnetrzne
     public int ZafakturujSprzedazKomis(string[] do_wyslania, bool domawianie)
     {
       var wsKomis = ZwrocWS();
-      new ZWInne();
       try
       {
         wsKomis.Timeout = 10000;

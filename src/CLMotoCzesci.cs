@@ -144,7 +144,7 @@ namespace SelroTro.UslugiZewnetrzne
                 // command.
                 klient.Execute(motonet, 10000);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _nr_bledu = 1;
                 _kom_bledu = "Błąd komunikacji z aplikacją MotoCzęści";
@@ -168,7 +168,7 @@ namespace SelroTro.UslugiZewnetrzne
                 klientUstawienia.Execute(tryb, 10000);
                 klientUstawienia.Disconnect();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _nr_bledu = 1;
                 _kom_bledu = "Błąd komunikacji z aplikacją MotoCzęści";
@@ -185,10 +185,10 @@ namespace SelroTro.UslugiZewnetrzne
         public void UstawTrybMC(bool polaczono, bool wybor)
         {
             TRYB tryb;
-            if (polaczono == false)
+            if (!polaczono)
                 tryb = TRYB.ROZLACZONY;
             else
-                if (wybor == true)
+                if (wybor)
                 tryb = TRYB.JEDNOSTRONNY;
             else
                 tryb = TRYB.DWUSTRONNY;
@@ -223,7 +223,7 @@ namespace SelroTro.UslugiZewnetrzne
                 psi.WorkingDirectory = lokalizacjaMC;
                 Process.Start(psi);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 _nr_bledu = 2;
                 _kom_bledu = "Błąd uruchomienia programu MotoCzesci";

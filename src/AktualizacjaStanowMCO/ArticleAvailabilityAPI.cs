@@ -49,7 +49,7 @@ namespace SelroTro.UslugiZewnetrzne.AktualizacjaStanowMCO
             {
                 // The typed response is discarded, so Error or ExceptionId values in the body are
                 // not read by this method.
-                var response = _client.Execute<ArticleAvailabilityResponse>(request);
+                _client.Execute<ArticleAvailabilityResponse>(request);
             }
             catch(Exception ex)
             {
@@ -80,7 +80,7 @@ namespace SelroTro.UslugiZewnetrzne.AktualizacjaStanowMCO
             request.AddJsonBody(offer);
             try
             {
-                var response = _client.Execute<ArticleAvailabilityResponse>(request);
+                _client.Execute<ArticleAvailabilityResponse>(request);
             }
             catch (Exception ex)
             {

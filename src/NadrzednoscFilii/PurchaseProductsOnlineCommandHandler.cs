@@ -204,7 +204,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
             try
             {
                 var svk = new SVKontrahent();
-                var dtKontr = new DataTable();
+                DataTable dtKontr;
                 if (ood.CzyBaselinker)
                 {
                     // Orders from BaseLinker identify the customer by contractor id. Other orders
@@ -231,7 +231,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                 int filiaId = dr_kontr["filia_id"].ToInt();
                 //Zwraca true jeżeli jest włączona funkcja automatycznie wystaw WZ na podstawie rezerwacji za internet
                 var automatycznieWystawWzZRezerwIntrnet =
-                    dr_kontr["automatycznie_wystaw_wz_z_rezerw_internet"].ToString() == "T" ? true : false;
+                    dr_kontr["automatycznie_wystaw_wz_z_rezerw_internet"].ToString() == "T";
 
                 bool odblok_czas = false;
                 string blokada = svk.ZwrocBlokadeKontrahentaPH(dr_kontr, out odblok_czas);
@@ -501,7 +501,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
 
                                 var purchaseResult = _externalService.Purchase(mpWebserviceInfo, productInfo);
 
-                                if (purchaseResult.Authorization == true &&
+                                if (purchaseResult.Authorization &&
                                     purchaseResult.Error == String.Empty)
                                 {
                                     //Zapis nagłówka zamówienia zakupu
@@ -634,8 +634,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
         {
             SVZamowienie svz = new SVZamowienie();
 
-            ZamSzczegolyOdpowiedz listaodpowiedz = null;
-            listaodpowiedz = new CLDostZamStanCenaMP(adresWS1, adresWS2, fiks, motonet, pin).
+            ZamSzczegolyOdpowiedz listaodpowiedz = new CLDostZamStanCenaMP(adresWS1, adresWS2, fiks, motonet, pin).
                 ZwrocSzczegolyZamowienia(fiks, motonet, guid);
 
             if (listaodpowiedz != null)
@@ -657,7 +656,6 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
             List<CLPozycjaZamowienia> pozycjeZakupu = new List<CLPozycjaZamowienia>();
             foreach (DataRow datarow in svz.ZwrocPozycjeZamowienia(idZamowienia).Rows)
             {
-                CLZamowienie zam1 = new CLZamowienie();
                 var pozycja = new CLPozycjaZamowienia(datarow);
                 pozycjeZakupu.Add(pozycja);
             }
@@ -741,7 +739,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
             try
             {
                 var svk = new SVKontrahent();
-                var dtKontr = new DataTable();
+                DataTable dtKontr;
                 if (ood.CzyBaselinker)
                 {
                     dtKontr = svk.ZaladujKontrahenta(ood.KontrId);
@@ -764,7 +762,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                 int filiaId = dr_kontr["filia_id"].ToInt();
                 //Zwraca true jeżeli jest włączona funkcja automatycznie wystaw WZ na podstawie rezerwacji za internet
                 var automatycznieWystawWzZRezerwIntrnet =
-                    dr_kontr["automatycznie_wystaw_wz_z_rezerw_internet"].ToString() == "T" ? true : false;
+                    dr_kontr["automatycznie_wystaw_wz_z_rezerw_internet"].ToString() == "T";
 
                 bool odblok_czas = false;
                 string blokada = svk.ZwrocBlokadeKontrahentaPH(dr_kontr, out odblok_czas);
@@ -835,7 +833,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                     }
                 }
 
-                if (zamawiamy == true)
+                if (zamawiamy)
                 {
                     //ściana
                     var svz = new SVZamowienie();

@@ -3,7 +3,6 @@ using RestSharp;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Diagnostics;
 using System.Net;
 
 namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
@@ -20,11 +19,8 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
         public abstract void Send(IList<object> data);
         protected void SendToServer(IList<object> data)
         {
-            Stopwatch stopWatch = new Stopwatch();
-            stopWatch.Start();
             var request = new RestRequest(Method.POST);
             GetBearerToken(request);
-            stopWatch.Restart();
 
             request.AddParameter(new Parameter("application/json", null, ParameterType.RequestBody)
             {
@@ -34,7 +30,6 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
                     new Dictionary<string, object>() { { ListName, data }, { "username", "exporter" } }
                 )
             });
-            stopWatch.Restart();
 
             var client = new RestClient(ApiEndpoint);
             var jsonString = client.Execute(request);
@@ -49,9 +44,6 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
 
         private void GetBearerToken(IRestRequest request)
         {
-            Stopwatch stopWatch = new Stopwatch();
-            stopWatch.Start();
-
             if (String.IsNullOrEmpty(Token))
             {
                 var tokenClient = new RestClient(AuthEndpoint);

@@ -3,7 +3,6 @@ using RestSharp;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Diagnostics;
 using System.Net;
 
 namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
@@ -47,8 +46,6 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
         {
             try
             {
-                Stopwatch stopWatch = new Stopwatch();
-                stopWatch.Start();
                 var request = new RestRequest(Method.POST);
                 GetBearerToken(request);
 
@@ -63,7 +60,6 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
 
                 var client = new RestClient(UnitsEndpoint);
                 var jsonString = client.Execute(request);
-                stopWatch.Stop();
 
                 if (jsonString.StatusCode != HttpStatusCode.OK && jsonString.StatusCode != HttpStatusCode.NoContent)
                     throw new Exception(jsonString.ErrorMessage ?? jsonString.StatusCode + " " + jsonString.Content);

@@ -12,8 +12,7 @@ namespace SelroTro.UslugiZewnetrzne.InboundWebApi.Helpers
         /// </summary>
         public static string DecodeObject(InboundSupply doc)
         {
-            var returnText = string.Empty;
-            returnText = doc.DocumentNumber;
+            var returnText = doc.DocumentNumber;
             foreach (var item in doc.ItemsToSaves)
             {
                 returnText += string.Format(" {0}, {1}, {2}, {3}, {4} {5}",

@@ -65,8 +65,8 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services
             }
 
             var t1 = DateTime.Now.TimeOfDay;
-            TimeSpan startTime = new TimeSpan();
-            TimeSpan stopTime = new TimeSpan();
+            TimeSpan startTime;
+            TimeSpan stopTime;
             if (DateTime.Now.DayOfWeek == DayOfWeek.Saturday || DateTime.Now.DayOfWeek == DayOfWeek.Sunday)
             {
                 // Sunday uses the Saturday hours as well. FirstOrDefault followed by .Time throws

@@ -66,8 +66,8 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services
             {
                 TimeSpan currentTime = DateTime.Now.TimeOfDay;
 
-                TimeSpan restrictionStartTime = new TimeSpan();
-                TimeSpan restrictionEndTime = new TimeSpan();
+                TimeSpan restrictionStartTime;
+                TimeSpan restrictionEndTime;
 
                 if (DateTime.Now.DayOfWeek != DayOfWeek.Saturday && DateTime.Now.DayOfWeek != DayOfWeek.Sunday)
                 {

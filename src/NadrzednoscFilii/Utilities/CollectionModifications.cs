@@ -106,7 +106,6 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
         /// </summary>
         private static KeyValuePair<string, decimal> TryToGetValueFromDictionary(ref IDictionary<string, decimal> aboveLimitedDate, string req)
         {
-            KeyValuePair<string, decimal> desiredResult = new KeyValuePair<string, decimal>();
             for (int i = 0; i < aboveLimitedDate.Count; i++)
             {
                 var testInput = aboveLimitedDate.ElementAt(i).Key;
@@ -116,7 +115,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
                     return aboveLimitedDate.ElementAt(i);
                 }
             }
-            return desiredResult;
+            return new KeyValuePair<string, decimal>();
         }
         #endregion
 
@@ -160,7 +159,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
 
         private static ArticleAvailability GetExistingPosition(string lookingArticles, List<ArticleAvailability> dbResult, int? mainBranchId, int currentBranchId)
         {
-            var dbResultWithBranch = new ArticleAvailability();
+            ArticleAvailability dbResultWithBranch;
             // expact main index, may be null for most cases.
             if (mainBranchId.HasValue)
             {
