@@ -85,7 +85,7 @@ namespace SelroTro.UslugiZewnetrzne
       {
         ServicePointManager.ServerCertificateValidationCallback = Validator;
 
-        ws.Url = AdresWS1 + "WSMotoKlient.asmx";
+        ws.Url = AdresWS1 + Serwis;
         ws.Test("0000");
         AktywnyWS = AdresWS1;
         return true;
@@ -94,7 +94,7 @@ namespace SelroTro.UslugiZewnetrzne
       {
         try
         {
-          ws.Url = AdresWS2 + "WSMotoKlient.asmx";
+          ws.Url = AdresWS2 + Serwis;
           ws.Test("0000");
           AktywnyWS = AdresWS2;
           return true;
