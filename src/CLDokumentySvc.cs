@@ -38,7 +38,7 @@ namespace SelroTro.UslugiZewnetrzne
     /// <returns>Plik PDF zapisany w tablicy bitow</returns>
     private ObrazDokumentuResponse ZwrocObrazDokumentu(string numerDokumentu)
     {
-      ZWInne z = new ZWInne();
+      ZWInne log = new ZWInne();
 
       using (ObrazyDokumentowClient client = new ObrazyDokumentowClient(binding, address))
       {
@@ -49,23 +49,23 @@ namespace SelroTro.UslugiZewnetrzne
         }
         catch (FaultException<LogonFault> e)
         {
-          z.ZapiszBlad("ZwrocObrazDokumentu","Logon Fault",e);
+          log.ZapiszBlad("ZwrocObrazDokumentu","Logon Fault",e);
         }
         catch (FaultException<OperationFault> e)
         {
-          z.ZapiszBlad("ZwrocObrazDokumentu","Operation Fault",e);
+          log.ZapiszBlad("ZwrocObrazDokumentu","Operation Fault",e);
         }
         catch (FaultException<ValidationFault> e)
         {
-          z.ZapiszBlad("ZwrocObrazDokumentu","Validation Fault",e);
+          log.ZapiszBlad("ZwrocObrazDokumentu","Validation Fault",e);
         }
         catch (FaultException<InternalServiceFault> e)
         {
-          z.ZapiszBlad("ZwrocObrazDokumentu","InternalServiceFault",e);
+          log.ZapiszBlad("ZwrocObrazDokumentu","InternalServiceFault",e);
         }
         catch (Exception e)
         {
-          z.ZapiszBlad("ZwrocObrazDokumentu","Other",e);
+          log.ZapiszBlad("ZwrocObrazDokumentu","Other",e);
           client.Abort();
         }
 

@@ -61,9 +61,9 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii
                                                   .OrderBy(x => x.OrderPriority)
                                                   .ToList();
 
-            var servicem = new OnlineOrderPipeline(branchId, suppliersList, new SupplierMessageLogger());
+            var pipeline = new OnlineOrderPipeline(branchId, suppliersList, new SupplierMessageLogger());
 
-            OnlineOrder response = servicem.Order(CLZamowienie.ZwrocListeZapytanieZamowieniOnlineSuppliers(zamowienia, ppo.GetGuid()).ToArray());
+            OnlineOrder response = pipeline.Order(CLZamowienie.ZwrocListeZapytanieZamowieniOnlineSuppliers(zamowienia, ppo.GetGuid()).ToArray());
 
             // Results are grouped by Motonet number, so several supplier lines for one part end up
             // summed into the same order.

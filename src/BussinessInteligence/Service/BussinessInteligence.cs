@@ -8,17 +8,16 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
         public bool DailyUpdate(DateTime currentDate)
         {
             var _result = false;
-            // Despite its name, this is the earliest day of the window and is passed first:
-            // currentDate minus 75 days.
-            var _endDate = currentDate.AddDays(-75);
+            // The earliest day of the window, passed first: currentDate minus 75 days.
+            var _fromDate = currentDate.AddDays(-75);
             // An exception stops all later exports and returns false; exports that already
             // finished are not rolled back.
             try
             {
-                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.Units).ParseAndExport(_endDate, currentDate);
-                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.Invoices).ParseAndExport(_endDate, currentDate);
-                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.WZ).ParseAndExport(_endDate, currentDate);
-                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.SupervisorAssignment).ParseAndExport(_endDate, currentDate);
+                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.Units).ParseAndExport(_fromDate, currentDate);
+                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.Invoices).ParseAndExport(_fromDate, currentDate);
+                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.WZ).ParseAndExport(_fromDate, currentDate);
+                new BussinessInteligenceDataParser(new DataExporterFactory(), new Repository.DataReaderFactory(), Repository.Models.DataExportType.SupervisorAssignment).ParseAndExport(_fromDate, currentDate);
                 // Reached only when all four exports complete.
                 _result = true;
             }

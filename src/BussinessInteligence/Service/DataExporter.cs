@@ -32,13 +32,13 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
             });
 
             var client = new RestClient(ApiEndpoint);
-            var jsonString = client.Execute(request);
+            var response = client.Execute(request);
 
-            if (jsonString.StatusCode != HttpStatusCode.OK && jsonString.StatusCode != HttpStatusCode.NoContent)
+            if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.NoContent)
             {
                 // A refused export forgets the token, so the next one logs in anew.
                 Token = null;
-                throw new Exception(jsonString.ErrorMessage ?? jsonString.StatusCode + " " + jsonString.Content);
+                throw new Exception(response.ErrorMessage ?? response.StatusCode + " " + response.Content);
             }
         }
 

@@ -59,10 +59,10 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Service
                 });
 
                 var client = new RestClient(UnitsEndpoint);
-                var jsonString = client.Execute(request);
+                var response = client.Execute(request);
 
-                if (jsonString.StatusCode != HttpStatusCode.OK && jsonString.StatusCode != HttpStatusCode.NoContent)
-                    throw new Exception(jsonString.ErrorMessage ?? jsonString.StatusCode + " " + jsonString.Content);
+                if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.NoContent)
+                    throw new Exception(response.ErrorMessage ?? response.StatusCode + " " + response.Content);
             }
             catch (Exception)
             {

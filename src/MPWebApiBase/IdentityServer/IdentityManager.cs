@@ -46,7 +46,7 @@ namespace SelroTro.UslugiZewnetrzne.MPWebApiBase.IdentityServer
         {
             request.AddParameter("username", _role.Name);
             request.AddParameter("password", _role.Password);
-            request.AddParameter("grant_type", _role.GrandType);
+            request.AddParameter("grant_type", _role.GrantType);
             request.AddParameter("scope", _role.Scope);
         }
     }

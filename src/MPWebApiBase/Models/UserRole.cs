@@ -7,7 +7,7 @@ namespace SelroTro.UslugiZewnetrzne.MPWebApiBase.Models
         /// <summary>
         /// Always "password", so it can't be set.
         /// </summary>
-        public string GrandType {
+        public string GrantType {
             get{ return "password"; }
         }
         public string Scope { get; set; }

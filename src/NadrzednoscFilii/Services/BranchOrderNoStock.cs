@@ -64,7 +64,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services
                 return;
             }
 
-            var t1 = DateTime.Now.TimeOfDay;
+            var currentTime = DateTime.Now.TimeOfDay;
             TimeSpan startTime;
             TimeSpan stopTime;
             if (DateTime.Now.DayOfWeek == DayOfWeek.Saturday || DateTime.Now.DayOfWeek == DayOfWeek.Sunday)
@@ -83,7 +83,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services
             bool inTimeSlotFlag = false;
             // Normal window: start before stop, both ends inclusive. Equal start and stop never
             // count as inside.
-            if (stopTime > startTime && t1 >= startTime && t1 <= stopTime)
+            if (stopTime > startTime && currentTime >= startTime && currentTime <= stopTime)
             {
                 inTimeSlotFlag = true;
             }
@@ -91,7 +91,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Services
             {
                 // Window crossing midnight, e.g. 22:00–06:00: times up to 06:00 or from 22:00
                 // onward count as inside.
-                if ((t1 <= startTime && t1 <= stopTime) || (t1 >= startTime && t1 >= stopTime))
+                if ((currentTime <= startTime && currentTime <= stopTime) || (currentTime >= startTime && currentTime >= stopTime))
                 {
                     inTimeSlotFlag = true;
                 }

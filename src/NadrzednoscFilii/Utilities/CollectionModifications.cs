@@ -23,17 +23,17 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
         }
 
         /// <summary>
-        /// Trims the order to quantities still available in aboveLimitedDate, then returns a fresh
+        /// Trims the order to quantities still available in availableQuantities, then returns a fresh
         /// command that keeps the tracking lists of the source.
         /// </summary>
-        public static PurchaseProductOnlineCommandExtension AdjustArticleListBasedOnQty(PurchaseProductOnlineCommandExtension ppo, IDictionary<string, decimal> aboveLimitedDate)
+        public static PurchaseProductOnlineCommandExtension AdjustArticleListBasedOnQty(PurchaseProductOnlineCommandExtension ppo, IDictionary<string, decimal> availableQuantities)
         {
-            UpdateOrderQuantity(ref ppo, aboveLimitedDate);
+            UpdateOrderQuantity(ref ppo, availableQuantities);
 
-            var Lista1 = new PurchaseProductOnlineCommandExtension(ppo.Fiks, ppo.NrKontrahentaMotonet, ppo.ListaNrMotonetIlosc, ppo.OdpowiedzMp, ppo.Zrodlo, ppo.UwagiMco, ppo.OdbiorOsobisty, ppo.UserHost, ppo.ListaNrMotonetIloscExt, ppo.GetGuid());
-            Lista1.CopyImportantLists(ppo);
+            var adjustedPpo = new PurchaseProductOnlineCommandExtension(ppo.Fiks, ppo.NrKontrahentaMotonet, ppo.ListaNrMotonetIlosc, ppo.OdpowiedzMp, ppo.Zrodlo, ppo.UwagiMco, ppo.OdbiorOsobisty, ppo.UserHost, ppo.ListaNrMotonetIloscExt, ppo.GetGuid());
+            adjustedPpo.CopyImportantLists(ppo);
 
-            return Lista1;
+            return adjustedPpo;
         }
 
         /// <summary>
@@ -41,24 +41,24 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
         /// send the same quantity twice. Lines whose article has no positive remaining quantity are
         /// dropped.
         /// </summary>
-        private static void UpdateOrderQuantity(ref PurchaseProductOnlineCommandExtension ppo, IDictionary<string, decimal> aboveLimitedDate)
+        private static void UpdateOrderQuantity(ref PurchaseProductOnlineCommandExtension ppo, IDictionary<string, decimal> availableQuantities)
         {
             List<string> tmp_lista_nr_motonet_ilosc = new List<string>();
             List<ReqOrder> newOrderList = RemoveDecreaseProcessedPosition(ppo.ListaNrMotonetIloscExt, ppo.ProcessedPositionsWithIndex);
             ppo.ClearLinkedList();
             foreach (var item in newOrderList)
             {
-                var matched = TryToGetValueFromDictionary(ref aboveLimitedDate, item.OrderLine);
+                var matched = TryToGetValueFromDictionary(ref availableQuantities, item.OrderLine);
                 if (matched.Value > 0)
                 {
-                    var qty = aboveLimitedDate[matched.Key];
+                    var qty = availableQuantities[matched.Key];
                     var orderQty = decimal.Parse(item.OrderLine.Split('|')[1]);
                     // Enough remains: the whole line goes out and the remaining quantity is
                     // reduced. Example: remaining 10, line "X|4|..." sends 4 and leaves 6.
                     if (qty >= orderQty)
                     {
                         tmp_lista_nr_motonet_ilosc.Add(item.OrderLine);
-                        aboveLimitedDate[matched.Key] -= orderQty;
+                        availableQuantities[matched.Key] -= orderQty;
                         ppo.ProcessedPositionsWithIndex.Add(new System.Tuple<int, string>(item.Index, item.OrderLine));
                     }
                     else if (qty > 0 && orderQty > 0)
@@ -66,7 +66,7 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
                         string[] split = item.OrderLine.Split('|');
                         string before = $"{split[0]}|{qty}|{split[2]}";
                         tmp_lista_nr_motonet_ilosc.Add(before);
-                        aboveLimitedDate[matched.Key] = 0;
+                        availableQuantities[matched.Key] = 0;
 
                         string after = $"{split[0]}|{(orderQty - qty)}|{split[2]}";
                         ppo.MixedStockLackPositions.Add(new ReqOrder { OrderLine = after, Index = item.Index });
@@ -104,15 +104,15 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
         /// Matches only on the article part before the first '|'; returns the first match, or a
         /// default pair (null key, 0) when none.
         /// </summary>
-        private static KeyValuePair<string, decimal> TryToGetValueFromDictionary(ref IDictionary<string, decimal> aboveLimitedDate, string req)
+        private static KeyValuePair<string, decimal> TryToGetValueFromDictionary(ref IDictionary<string, decimal> availableQuantities, string req)
         {
-            for (int i = 0; i < aboveLimitedDate.Count; i++)
+            for (int i = 0; i < availableQuantities.Count; i++)
             {
-                var testInput = aboveLimitedDate.ElementAt(i).Key;
-                var tmpArtResult = testInput.Split('|')[0];
-                if (req.Split('|')[0] == tmpArtResult)
+                var key = availableQuantities.ElementAt(i).Key;
+                var keyArticle = key.Split('|')[0];
+                if (req.Split('|')[0] == keyArticle)
                 {
-                    return aboveLimitedDate.ElementAt(i);
+                    return availableQuantities.ElementAt(i);
                 }
             }
             return new KeyValuePair<string, decimal>();
@@ -157,20 +157,20 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
             return dbResultWithBranch;
         }
 
-        private static ArticleAvailability GetExistingPosition(string lookingArticles, List<ArticleAvailability> dbResult, int? mainBranchId, int currentBranchId)
+        private static ArticleAvailability GetExistingPosition(string lookingArticle, List<ArticleAvailability> dbResult, int? mainBranchId, int currentBranchId)
         {
             ArticleAvailability dbResultWithBranch;
             // expact main index, may be null for most cases.
             if (mainBranchId.HasValue)
             {
-                dbResultWithBranch = dbResult.FirstOrDefault(f => f.PrefixIndex == lookingArticles &&
+                dbResultWithBranch = dbResult.FirstOrDefault(f => f.PrefixIndex == lookingArticle &&
                                                                             f.MainBranchId.HasValue &&
                                                                             f.MainBranchId == mainBranchId.Value &&
                                                                             f.BranchId == currentBranchId);
             }
             else
             {
-                dbResultWithBranch = dbResult.FirstOrDefault(f => f.PrefixIndex == lookingArticles && f.BranchId == currentBranchId);
+                dbResultWithBranch = dbResult.FirstOrDefault(f => f.PrefixIndex == lookingArticle && f.BranchId == currentBranchId);
             }
             return dbResultWithBranch;
         }
@@ -181,34 +181,34 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
         /// </summary>
         public static List<string> FixResultPosition(List<string> response, int qty)
         {
-            var t = new string[qty];
+            var merged = new string[qty];
             for (int i = 0; i < response.Count; ++i)
             {
                 string[] data = response[i].Split('|');
                 if (data[0] == "Z" || data[0] == "D")
                 {
-                    t[i] = response[i];
+                    merged[i] = response[i];
                     continue;
                 }
                 var index = int.Parse(data[0]);
-                if (t[index] == null)
+                if (merged[index] == null)
                 {
                     // The leading index field is dropped, so stored lines are one field shorter
                     // than incoming ones.
-                    t[index] = data[1] + "|" + data[2] + "|" + data[3] + "|" + data[4] + "|" + data[5] + "|" + data[6] + "|" + data[7];
+                    merged[index] = data[1] + "|" + data[2] + "|" + data[3] + "|" + data[4] + "|" + data[5] + "|" + data[6] + "|" + data[7];
                 }
                 else
                 {
-                    string[] fetchedData = t[index].Split('|');
+                    string[] fetchedData = merged[index].Split('|');
                     // Stored fields sit one place left of incoming ones, hence data[4] pairs with
                     // fetchedData[3]. Both must parse as int.
                     var companyQty = int.Parse(data[4]) + int.Parse(fetchedData[3]);
                     var branchQty = int.Parse(data[5]) + int.Parse(fetchedData[4]);
-                    t[index] = $"{data[1]}|{data[2]}|{data[3]}|{companyQty}|{branchQty}|{data[6]}|{data[7]}";
+                    merged[index] = $"{data[1]}|{data[2]}|{data[3]}|{companyQty}|{branchQty}|{data[6]}|{data[7]}";
                 }
             }
 
-            return t.ToList();
+            return merged.ToList();
         }
 
         /// <summary>
@@ -231,21 +231,21 @@ namespace SelroTro.UslugiZewnetrzne.NadrzednoscFilii.Utilities
     public static class CollectionModificationExtensions
     {
         // only need to check main position, update qty by previos additions.
-        public static void AddOrUpdate(this SortedDictionary<string, decimal> dictionary, string v1, decimal v2)
+        public static void AddOrUpdate(this SortedDictionary<string, decimal> dictionary, string key, decimal quantity)
         {
-            string v1art = v1.Split('|')[0];
+            string keyArticle = key.Split('|')[0];
             foreach (var dict in dictionary)
             {
                 var art = dict.Key.Split('|');
-                if (art[0] == v1art)
+                if (art[0] == keyArticle)
                 {
-                    var newQty = dictionary[dict.Key] + v2;
+                    var newQty = dictionary[dict.Key] + quantity;
                     dictionary.Remove(dict.Key);
                     dictionary.Add($"{art[0]}|{newQty}|{art[2]}", newQty);
                     return;
                 }
             }
-            dictionary.Add(v1, v2);
+            dictionary.Add(key, quantity);
         }
     }
 }

@@ -60,7 +60,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Repository.DataReaders
                     dicContractors[supervisor.ID] = new List<Contractor>();
                 }
 
-                List<Contractor> coni = dicContractors[supervisor.ID];
+                List<Contractor> contractors = dicContractors[supervisor.ID];
 
                 var contractor = new Contractor
                 {
@@ -68,7 +68,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Repository.DataReaders
                     Name = x.contractor_name
                 };
 
-                coni.Add(contractor);
+                contractors.Add(contractor);
 
                 // Later rows overwrite the Supervisor for the same id; the name read last wins.
                 dicSupervisors[supervisor.ID] = supervisor;

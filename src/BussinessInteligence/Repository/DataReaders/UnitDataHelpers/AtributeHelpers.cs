@@ -41,7 +41,7 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Repository.DataReaders.
         }
         private bool AddDataToAtributeTabel(IDictionary<string, string> result)
         {
-            var result2 = false;
+            var failed = false;
             PgSqlTransaction transact = null;
             PgSqlConnection connection = null;
             try
@@ -70,12 +70,12 @@ namespace SelroTro.UslugiZewnetrzne.BussinessInteligence.Repository.DataReaders.
                 }
                 // The return value is true only when saving failed and the error was logged. It is
                 // false on success.
-                result2 = true;
+                failed = true;
                 new SVLog().ZapiszBlad("AddDataToAtributeTabel", "Zapisywanie atrybutow do bazy", ee);
 
             }
 
-            return result2;
+            return failed;
 
         }
         private string CreateInsertStatement(IList<KeyValuePair<string, string>> positions, out DynamicParameters dp)
