@@ -420,29 +420,29 @@ namespace SelroTro.MotoDB.Cls
         public decimal CenaDetaliczna { get; set; }
         public decimal StawkaVat { get; set; }
 
-        private static string L(decimal wartosc) => wartosc.ToString("0.00", CultureInfo.InvariantCulture);
-        private static string C(decimal wartosc) => ((int)wartosc).ToString(CultureInfo.InvariantCulture);
+        private static string Dziesietna(decimal wartosc) => wartosc.ToString("0.00", CultureInfo.InvariantCulture);
+        private static string Calkowita(decimal wartosc) => ((int)wartosc).ToString(CultureInfo.InvariantCulture);
 
         private string Zastepnik => NrMotonetZastepnika == "" ? "" : $"|{NrMotonetZastepnika}|{PrefiksZast}|{IndeksZast}|{NazwaZast}";
 
         /// <summary>Stock lines of a blocked customer, in the supplier's layout: block|stock|extra stock|retail|customer price|VAT.</summary>
         public static List<string> ZwrocListeStanCenyMP(List<CLZamowienie> lista) =>
-            lista.Select(z => $"{z.Blokada}|{L(z.Stan)}|{L(0)}|{L(z.CenaDetaliczna)}|{L(z.CenaKontrPLN)}|{L(z.StawkaVat)}").ToList();
+            lista.Select(z => $"{z.Blokada}|{Dziesietna(z.Stan)}|{Dziesietna(0)}|{Dziesietna(z.CenaDetaliczna)}|{Dziesietna(z.CenaKontrPLN)}|{Dziesietna(z.StawkaVat)}").ToList();
 
         /// <summary>block|motonet|stock|retail|customer price|VAT|replacement.</summary>
         public static List<string> ZwrocListeStanCenyPH(List<CLZamowienie> lista) =>
-            lista.Select(z => $"{z.Blokada}|{z.NrMotonet}|{C(z.Stan)}|{L(z.CenaDetaliczna)}|{L(z.CenaKontrPLN)}|{L(z.StawkaVat)}|{z.NrMotonetZastepnika}").ToList();
+            lista.Select(z => $"{z.Blokada}|{z.NrMotonet}|{Calkowita(z.Stan)}|{Dziesietna(z.CenaDetaliczna)}|{Dziesietna(z.CenaKontrPLN)}|{Dziesietna(z.StawkaVat)}|{z.NrMotonetZastepnika}").ToList();
 
         /// <summary>The supplier's mp order layout: retail|customer price|VAT|ordered|saleable[|replacement].</summary>
         public static List<string> ZwrocListeZamowienieMP(List<CLZamowienie> lista) =>
-            lista.Select(z => $"{L(z.CenaDetaliczna)}|{L(z.CenaKontrPLN)}|{L(z.StawkaVat)}|{L(z.IloscZamowionaMP + z.IloscZFiliiNadrzednej + z.IloscZarezerwowana)}|{L(z.Stan)}{z.Zastepnik}").ToList();
+            lista.Select(z => $"{Dziesietna(z.CenaDetaliczna)}|{Dziesietna(z.CenaKontrPLN)}|{Dziesietna(z.StawkaVat)}|{Dziesietna(z.IloscZamowionaMP + z.IloscZFiliiNadrzednej + z.IloscZarezerwowana)}|{Dziesietna(z.Stan)}{z.Zastepnik}").ToList();
 
         /// <summary>
         /// motonet|retail|customer price|quantity from the company (the central supplier and the
         /// parent branch)|quantity from the branch|VAT|replacement motonet.
         /// </summary>
         public static List<string> ZwrocListeZamowieniePH(List<CLZamowienie> lista) =>
-            lista.Select(z => $"{z.NrMotonet}|{L(z.CenaDetaliczna)}|{L(z.CenaKontrPLN)}|{C(z.IloscZamowionaMP + z.IloscZFiliiNadrzednej)}|{C(z.IloscZarezerwowana)}|{L(z.StawkaVat)}|{z.NrMotonetZastepnika}").ToList();
+            lista.Select(z => $"{z.NrMotonet}|{Dziesietna(z.CenaDetaliczna)}|{Dziesietna(z.CenaKontrPLN)}|{Calkowita(z.IloscZamowionaMP + z.IloscZFiliiNadrzednej)}|{Calkowita(z.IloscZarezerwowana)}|{Dziesietna(z.StawkaVat)}|{z.NrMotonetZastepnika}").ToList();
 
         /// <summary>As ZwrocListeZamowienieMP, each line behind the request index of its position.</summary>
         public static List<string> ZwrocListeZamowienieMP_decorator(List<CLZamowienie> lista, Ogolne.PurchaseProductOnline.PurchaseProductOnlineCommandExtension ppo) =>
